@@ -1,0 +1,127 @@
+using System;
+using Logger;
+using System.IO;
+
+namespace Decryption
+{
+    internal class Validation
+    {
+        #region PGP_body
+        /// <summary>
+        /// Accepts only bodies that start with this exact armor header and add-in version line,
+        /// with CRLF line endings.
+        /// </summary>
+        internal bool ValidatePGPBody(ExceptionLogger m_objLog, string p_body, DecryptReturnParam object_Return)
+        {
+            string strBodyPrifix = "-----BEGIN PGP MESSAGE-----\r\nVersion: Encryptomatic OpenPGP Add-in for MS Outlook";
+            if (!string.IsNullOrEmpty(p_body))
+                if (p_body.StartsWith(strBodyPrifix))
+                    return true;
+            ArgumentNullException object_exce = new ArgumentNullException("Invalid Body");
+            m_objLog.LogError("Validation{}", "ValidatePGPBody", object_exce);
+            object_Return.setError(false, object_exce.Message);
+            return false;
+        }
+        #endregion PGP_body
+        #region PGP_privatkey
+        internal bool ValidatePrivateKey(ExceptionLogger m_objLog, string m_privateKeyFile, DecryptReturnParam object_Return)
+        {
+            if (!File.Exists(m_privateKeyFile))
+            {
+                FileNotFoundException object_exce = new FileNotFoundException
+                ("Private Key File[" + m_privateKeyFile + "] not found.");
+                m_objLog.LogError("Validation{}", "ValidatePrivateKey", object_exce);
+                object_Return.setError(false, object_exce.Message);
+                return false;
+            }
+            return true;
+        }
+        #endregion PGP_privatkey
+        #region PGP_InputPath
+        /// <summary>
+        /// The error text says "Private Key File" even though this checks the input file.
+        /// </summary>
+        internal bool ValidateInputFile(ExceptionLogger p_objLog, string p_inputFile, DecryptReturnParam object_Return)
+        {
+            if (!File.Exists(p_inputFile))
+            {
+                FileNotFoundException object_exce = new FileNotFoundException
+                ("Private Key File[" + p_inputFile + "] not found.");
+                p_objLog.LogError("Validation{}", "ValidateInputFile", object_exce);
+                object_Return.setError(false, object_exce.Message);
+                return false;
+            }
+            return true;
+        }
+        #endregion PGP_InputPath
+        #region PGP_OutputPath
+        /// <summary>
+        /// Only checks for null or empty; it does not check whether the directory exists or is
+        /// writable.
+        /// </summary>
+        internal bool ValidateOutputFilePath(ExceptionLogger p_objLog, string p_outputFile, DecryptReturnParam object_Return)
+        {
+            if (string.IsNullOrEmpty(p_outputFile))
+            {
+                ArgumentNullException object_exce = new ArgumentNullException
+                ("Invalid Output File[" + p_outputFile + "] path.");
+                p_objLog.LogError("Validation{}", "ValidateOutputFilePath", object_exce);
+                object_Return.setError(false, object_exce.Message);
+                return false;
+            }
+            return true;
+        }
+        #endregion PGP_OutputPath
+        #region SMIME_Validation
+        /// <summary>
+        /// Always returns true. Because of the &amp;&amp;, the error is recorded only when the
+        /// extension is not .eml and the file is also missing.
+        /// </summary>
+        internal bool bool_IsEml(ExceptionLogger p_objLog, string p_sFilePath, DecryptReturnParam object_Return)
+        {
+            if (!(Path.GetExtension(p_sFilePath).Equals(".eml", StringComparison.InvariantCultureIgnoreCase))
+                && !bool_ISvalid_path(p_objLog, p_sFilePath, object_Return))
+            {
+                ArgumentNullException object_exce = new ArgumentNullException
+                    ("Invalid Output File[" + p_sFilePath + "] path.");
+                p_objLog.LogError("Validation{}", "bool_validate_path", object_exce);
+                object_Return.setError(false, object_exce.Message);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Always returns true, and the extension comparison ignores case, so ".Pfx" also matches
+        /// ".pfx". The error is recorded only when the extension is wrong and the file is missing.
+        /// </summary>
+        internal bool bool_IsPfx(ExceptionLogger p_objLog, string p_sFilePath, DecryptReturnParam object_Return)
+        {
+            if (!(Path.GetExtension(p_sFilePath).Equals(".Pfx", StringComparison.InvariantCultureIgnoreCase))
+                 && !bool_ISvalid_path(p_objLog, p_sFilePath, object_Return))
+            {
+                ArgumentNullException object_exce = new ArgumentNullException
+                    ("Invalid Output File[" + p_sFilePath + "] path.");
+                p_objLog.LogError("Validation{}", "bool_validate_path", object_exce);
+                object_Return.setError(false, object_exce.Message);
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// Records an error for a missing file but still returns true, so callers can never fail on
+        /// its result.
+        /// </summary>
+        internal bool bool_ISvalid_path(ExceptionLogger p_objLog, string p_sFilePath, DecryptReturnParam object_Return)
+        {
+            if (!File.Exists(p_sFilePath))
+            {
+                ArgumentNullException object_exce = new ArgumentNullException
+                    ("Invalid Output File[" + p_sFilePath + "] path.");
+                p_objLog.LogError("Validation{}", "bool_validate_path", object_exce);
+                object_Return.setError(false, object_exce.Message);
+            }
+            return true;
+        }
+        #endregion SMIME_Validation
+    }
+}

@@ -1,0 +1,9 @@
+namespace MailMigrationWizard.Classes
+{
+    /// <summary>
+    /// Contains no members at present.
+    /// </summary>
+    class Common
+    {
+    }
+}
