@@ -8,7 +8,6 @@ using System.Net;
 using System.Reflection;
 using System.Resources;
 using System.Threading;
-using System.Windows.Forms;
 using TORTEZA.MailExaminerCommon;
 using TORTEZA.Reader;
 using TORTEZA.ReaderManager;
@@ -665,9 +664,9 @@ namespace MailMigrationWizard.Model
                 {
                     case "TORTEZA.DALVONIX.MAIL":
                         Mail objEmail = (Mail)p_obj;
-                        if (m_objFolderDictionary.ContainsKey(objEmail.m_objMailID.m_objFolderID.m_strFolderID))
+                        if (m_objFolderDictionary.ContainsKey(objEmail.m_objMail_ID.m_objFolderID.m_strFolderID))
                         {
-                            fdr = m_objFolderDictionary[objEmail.m_objMailID.m_objFolderID.m_strFolderID];
+                            fdr = m_objFolderDictionary[objEmail.m_objMail_ID.m_objFolderID.m_strFolderID];
                         }
 
                         objCrParams.objGenericMsgItem = objEmail;

@@ -351,17 +351,17 @@ namespace TORTEZA.NSFWriter
                                     folderPath = "Sent Mail";
                                 if (folderPath.ToUpper() == "DRAFTS")
                                     folderPath = "Drafts Mail";
-                                string[] folderNames = folderPath.Split(Path.DirectorySeparatorChar);
+                                string[] folderNames = folderPath.Split('\\');
                                 foreach (var eachFolder in folderNames)
                                 {
                                     byte[] bytesPerString = System.Text.Encoding.UTF8.GetBytes(eachFolder);
                                     if (bytesPerString.Length > 64)
                                     {
                                         string splittedStr = System.Text.Encoding.UTF8.GetString(bytesPerString, 0, 62);
-                                        reconstructedPath += Path.DirectorySeparatorChar + splittedStr;
+                                        reconstructedPath += '\\' + splittedStr;
                                     }
                                     else
-                                        reconstructedPath += Path.DirectorySeparatorChar + eachFolder;
+                                        reconstructedPath += '\\' + eachFolder;
                                 }
 
                                 var folderPathBytes = System.Text.Encoding.UTF8.GetBytes(reconstructedPath);
@@ -487,17 +487,17 @@ namespace TORTEZA.NSFWriter
             {
                 string tr = "";
                 f_Folder = f_Folder.TrimStart('\\');
-                string[] folderRaw = f_Folder.Split(Path.DirectorySeparatorChar);
+                string[] folderRaw = f_Folder.Split('\\');
                 foreach (string tempFolder in folderRaw)
                 {
                     byte[] tempByte = System.Text.Encoding.UTF8.GetBytes(tempFolder);
                     if (tempByte.Length > 64)
                     {
                         string floderBytes = System.Text.Encoding.UTF8.GetString(tempByte, 0, 62);
-                        tr = tr + Path.DirectorySeparatorChar + floderBytes;
+                        tr = tr + '\\' + floderBytes;
                     }
                     else
-                        tr = tr + Path.DirectorySeparatorChar + tempFolder;
+                        tr = tr + '\\' + tempFolder;
                 }
                 tr = tr.Trim('\\');
 
@@ -669,17 +669,17 @@ namespace TORTEZA.NSFWriter
                         {
                             try
                             {
-                                string[] folderNames = strFolderPath.Split(Path.DirectorySeparatorChar);
+                                string[] folderNames = strFolderPath.Split('\\');
                                 foreach (var eachFolder in folderNames)
                                 {
                                     byte[] tempByte = System.Text.Encoding.UTF8.GetBytes(eachFolder);
                                     if (tempByte.Length > 64)
                                     {
                                         string floderBytes = System.Text.Encoding.UTF8.GetString(tempByte, 0, 62);
-                                        strTitle = strTitle + Path.DirectorySeparatorChar + floderBytes;
+                                        strTitle = strTitle + '\\' + floderBytes;
                                     }
                                     else
-                                        strTitle = strTitle + Path.DirectorySeparatorChar + eachFolder;
+                                        strTitle = strTitle + '\\' + eachFolder;
                                 }
 
                                 strTitle = strTitle.Trim('\\');
@@ -808,7 +808,7 @@ namespace TORTEZA.NSFWriter
                 if (p_strFolder.Length > 120)
                 {
                     string strfolder = strFolderTemp[0] + "\\" + strFolderTemp[1];
-                    p_strFolder = strfolder + Path.DirectorySeparatorChar + "LongPath";
+                    p_strFolder = strfolder + '\\' + "LongPath";
                 }
                 if (!string.IsNullOrEmpty(p_strEMLPath) && !string.IsNullOrEmpty(p_strFolder))
                 {
@@ -3102,10 +3102,13 @@ namespace TORTEZA.NSFWriter
                     m_objLogFile.LogError(CLASS_NAME, "assigningPropertiesToCalDoc", "Document object is null or folder path is null");
                 }
 
-                Marshal.ReleaseComObject(CalDoc);
-                if (eo != null) Marshal.ReleaseComObject(eo);
-                if (rtf != null) Marshal.ReleaseComObject(rtf);
-
+                try
+                {
+                    Marshal.ReleaseComObject(CalDoc);
+                    if (eo != null) Marshal.ReleaseComObject(eo);
+                    if (rtf != null) Marshal.ReleaseComObject(rtf);
+                }
+                catch (Exception) { }
             }
 
             catch (System.Exception e)
