@@ -57,7 +57,7 @@ namespace TORTEZA.DalvoNix
                         objImageItem.GPSDestDistanceRef = GetGPSDestDistanceRef(System.Convert.ToString(objPropertyValue));
                         break;
                     case "1":
-                        objImageItem.GPSDestLatitudeRef = GetGPSLatitudeRef(System.Convert.ToString(objPropertyValue));
+                        objImageItem.GPSLatitudeRef = GetGPSLatitudeRef(System.Convert.ToString(objPropertyValue));
                         break;
                     case "3":
                         objImageItem.GpsLongitudeRef = GetGPSLongitudeRef(System.Convert.ToString(objPropertyValue));
