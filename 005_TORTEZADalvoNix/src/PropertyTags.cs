@@ -16,17 +16,9 @@ namespace TORTEZA.DalvoNix
     }
 
     /// <summary>
-    /// Ids of the image property items that ImageItem reads, with GDI+'s numbers.
+    /// An image property item's id, as GDI+ numbers it; IsNumber tells an id with no name here.
     /// </summary>
     public enum PropertyTagId
     {
-        GpsVer = 0x0000,
-        ImageWidth = 0x0100,
-        ImageHeight = 0x0101,
-        Orientation = 0x0112,
-        EquipMake = 0x010F,
-        EquipModel = 0x0110,
-        ExifExposureTime = 0x829A,
-        GpsLatitude = 0x0002
     }
 }
