@@ -119,9 +119,19 @@ namespace Domino
 
         public void EnableFolder(string Folder)
         {
-            if (!Root.Elements("folder").Any(f => (string)f.Attribute("name") == Folder))
-                Root.Add(new XElement("folder", new XAttribute("name", Folder)));
-            Write();
+            if (AddFolder(Folder))
+                Write();
+        }
+
+        /// <summary>
+        /// Adds the folder unless it is there; true when it was added.
+        /// </summary>
+        internal bool AddFolder(string p_strFolder)
+        {
+            if (Root.Elements("folder").Any(f => (string)f.Attribute("name") == p_strFolder))
+                return false;
+            Root.Add(new XElement("folder", new XAttribute("name", p_strFolder)));
+            return true;
         }
 
         /// <summary>
@@ -210,9 +220,9 @@ namespace Domino
 
         public void PutInFolder(string Folder, bool CreateOnFail)
         {
-            if (CreateOnFail)
-                m_objDatabase.EnableFolder(Folder);
             m_objXml.Add(new XElement("infolder", Folder));
+            if (CreateOnFail)
+                m_objDatabase.AddFolder(Folder);
             m_objDatabase.Write();
         }
     }
