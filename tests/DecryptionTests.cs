@@ -149,6 +149,15 @@ namespace MailMigration.Tests
             Assert.False(objResult.m_isDecrypted);
             Assert.Contains("Invalid Certificate or Password", objResult.m_errorMessage);
 
+            // Only an existing .eml and a .pfx pass the checks.
+            Func<string, string, DecryptReturnParam> smime = (p_strEml, p_strPfx) => m_objDecrypt.DecryptContent(new DecryptParam(PathOf(p_strEml), PathOf(p_strPfx), PASS, null, false, EncryptionMethods.SMIME));
+            File.Copy(PathOf("sealed.eml"), PathOf("sealed.txt"));
+            File.Copy(PathOf("ann.pfx"), PathOf("ann.p12"));
+            Assert.False(smime("sealed.txt", "ann.pfx").m_isDecrypted);
+            Assert.False(smime("sealed.eml", "ann.p12").m_isDecrypted);
+            Assert.DoesNotContain("The plain words", File.ReadAllText(PathOf("sealed.txt")));
+            Assert.Contains("Invalid Output File[" + PathOf("none.eml"), smime("none.eml", "ann.pfx").m_errorMessage);
+
             objResult = m_objDecrypt.DecryptContent(new DecryptParam(PathOf("sealed.eml"), PathOf("ann.pfx"), PASS, null, false, EncryptionMethods.SMIME));
             Assert.True(objResult.m_isDecrypted);
             Assert.Contains("The plain words", File.ReadAllText(PathOf("sealed.eml")));

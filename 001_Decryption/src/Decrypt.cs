@@ -215,13 +215,9 @@ namespace Decryption
                     return false;
                 }
 
-                PgpObjectFactory pgpFact = null;
-                // Disposing the clear stream here ends the using block before pgpFact is read
-                // below.
-                using (Stream clear = pbe.GetDataStream(sKey))
-                {
-                    pgpFact = new PgpObjectFactory(clear);
-                }
+                // The clear stream stays open while pgpFact reads from it below; the input stream
+                // under it is closed by the caller.
+                PgpObjectFactory pgpFact = new PgpObjectFactory(pbe.GetDataStream(sKey));
 
                 PgpObject message = pgpFact.NextPgpObject();
                 // Compressed content is unwrapped once, and any one-pass signature list is
@@ -229,11 +225,7 @@ namespace Decryption
                 if (message is PgpCompressedData)
                 {
                     PgpCompressedData cData = (PgpCompressedData)message;
-                    PgpObjectFactory pFact = null;
-                    using (Stream compressedStream = cData.GetDataStream())
-                    {
-                        pFact = new PgpObjectFactory(compressedStream);
-                    }
+                    PgpObjectFactory pFact = new PgpObjectFactory(cData.GetDataStream());
                     message = pFact.NextPgpObject();
                     if (message is PgpOnePassSignatureList)
                     {
@@ -301,8 +293,7 @@ namespace Decryption
                 object_Return = new DecryptReturnParam();
                 Validation object_Valid = new Validation();
 
-                // Both checks always return true, so they only record errors and never stop the
-                // flow.
+                // A failed check has recorded its error, and the result is returned as it is.
                 if (object_Valid.bool_IsEml(m_objLog, p_obj.m_input, object_Return))
                     if (object_Valid.bool_IsPfx(m_objLog, p_obj.m_privateKeyFile, object_Return))
                     {
@@ -327,8 +318,8 @@ namespace Decryption
                         }
                         else
                         {
-                            // A failed save is only logged inside SaveDecryptedEml, so success is
-                            // still reported here.
+                            // A failed save throws out of SaveDecryptedEml, so the catch below
+                            // reports it instead of this success.
                             SaveDecryptedEml(email, p_obj.m_input);
                             object_Return.setError(true, null);
                         }
@@ -358,8 +349,8 @@ namespace Decryption
         }
 
         /// <summary>
-        /// The original file is deleted first, so if SaveEml fails the input file is gone and no
-        /// error reaches the result.
+        /// The original file is deleted first, so if SaveEml fails the input file is gone; the
+        /// error is logged and thrown on to the caller.
         /// </summary>
         private void SaveDecryptedEml(Email p_email, string f_strEmlFilePath)
         {
@@ -375,6 +366,7 @@ namespace Decryption
             catch (Exception Ex)
             {
                 m_objLog.LogError("Decryption{}", "SaveDecryptedEml", Ex.Message);
+                throw;
             }
         }
         /// <summary>
@@ -393,9 +385,8 @@ namespace Decryption
                 }
                 else
                 {
-                    Stream fOut = File.Create(p_outputFile);
-                    Streams.PipeAll(unc, fOut);
-                    fOut.Close();
+                    using (Stream fOut = File.Create(p_outputFile))
+                        Streams.PipeAll(unc, fOut);
                 }
                 return true;
             }

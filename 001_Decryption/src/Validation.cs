@@ -74,42 +74,42 @@ namespace Decryption
         #endregion PGP_OutputPath
         #region SMIME_Validation
         /// <summary>
-        /// Always returns true. Because of the &amp;&amp;, the error is recorded only when the
-        /// extension is not .eml and the file is also missing.
+        /// False, with the error recorded, when the extension is not .eml or the file is missing.
         /// </summary>
         internal bool bool_IsEml(ExceptionLogger p_objLog, string p_sFilePath, DecryptReturnParam object_Return)
         {
             if (!(Path.GetExtension(p_sFilePath).Equals(".eml", StringComparison.InvariantCultureIgnoreCase))
-                && !bool_ISvalid_path(p_objLog, p_sFilePath, object_Return))
+                || !bool_ISvalid_path(p_objLog, p_sFilePath, object_Return))
             {
                 ArgumentNullException object_exce = new ArgumentNullException
                     ("Invalid Output File[" + p_sFilePath + "] path.");
                 p_objLog.LogError("Validation{}", "bool_validate_path", object_exce);
                 object_Return.setError(false, object_exce.Message);
+                return false;
             }
             return true;
         }
 
         /// <summary>
-        /// Always returns true, and the extension comparison ignores case, so ".Pfx" also matches
-        /// ".pfx". The error is recorded only when the extension is wrong and the file is missing.
+        /// The extension comparison ignores case, so ".Pfx" also matches ".pfx". False, with the
+        /// error recorded, when the extension is wrong or the file is missing.
         /// </summary>
         internal bool bool_IsPfx(ExceptionLogger p_objLog, string p_sFilePath, DecryptReturnParam object_Return)
         {
             if (!(Path.GetExtension(p_sFilePath).Equals(".Pfx", StringComparison.InvariantCultureIgnoreCase))
-                 && !bool_ISvalid_path(p_objLog, p_sFilePath, object_Return))
+                 || !bool_ISvalid_path(p_objLog, p_sFilePath, object_Return))
             {
                 ArgumentNullException object_exce = new ArgumentNullException
                     ("Invalid Output File[" + p_sFilePath + "] path.");
                 p_objLog.LogError("Validation{}", "bool_validate_path", object_exce);
                 object_Return.setError(false, object_exce.Message);
+                return false;
             }
             return true;
         }
 
         /// <summary>
-        /// Records an error for a missing file but still returns true, so callers can never fail on
-        /// its result.
+        /// Records an error and returns false for a missing file.
         /// </summary>
         internal bool bool_ISvalid_path(ExceptionLogger p_objLog, string p_sFilePath, DecryptReturnParam object_Return)
         {
@@ -119,6 +119,7 @@ namespace Decryption
                     ("Invalid Output File[" + p_sFilePath + "] path.");
                 p_objLog.LogError("Validation{}", "bool_validate_path", object_exce);
                 object_Return.setError(false, object_exce.Message);
+                return false;
             }
             return true;
         }
