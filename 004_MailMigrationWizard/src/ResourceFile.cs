@@ -156,9 +156,7 @@ namespace MailMigrationWizard
             [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
-                // The key passed here is not the property's own name, so this getter and
-                // SELECT_PST_FILE read the same resource entry.
-                return ResourceStrManager.GetString("SELECT_PST_FILE", AppLanguage);
+                return ResourceStrManager.GetString("SELECT_NSF_FILE", AppLanguage);
             }
         }
 
@@ -170,8 +168,6 @@ namespace MailMigrationWizard
             [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
-                // Same resource entry as the getter above. Changing this resource text changes
-                // both prompts.
                 return ResourceStrManager.GetString("SELECT_PST_FILE", AppLanguage);
             }
         }

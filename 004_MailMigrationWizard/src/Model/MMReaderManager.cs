@@ -81,12 +81,22 @@ namespace MailMigrationWizard.Model
                 m_ReaderObj.GetLastErrorCode(out p_strErrorMsg, out p_iErrorCode);
         }
 
+        /// <summary>
+        /// Called from StartMigration's finally block, so a failure is logged, not thrown.
+        /// </summary>
         public void ReleaseReader()
         {
-            if (m_ReaderObj != null)
+            try
             {
-                m_ReaderObj.Release();
-                m_ReaderObj = null;
+                if (m_ReaderObj != null)
+                {
+                    m_ReaderObj.Release();
+                    m_ReaderObj = null;
+                }
+            }
+            catch (Exception objExp)
+            {
+                m_objLogFile.Error(CLASS_NAME + "->ReleaseReader: ", objExp);
             }
         }
 

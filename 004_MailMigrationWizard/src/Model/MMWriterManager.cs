@@ -289,10 +289,9 @@ namespace MailMigrationWizard.Model
                                 // alone, which behaves like the overload above.
                                 if (!string.IsNullOrEmpty(p_Version))
                                 {
-                                    // An entry that has no version attribute causes a null
-                                    // dereference here; the catch below then ends the search and
-                                    // leaves the outputs empty.
+                                    // An entry that has no version attribute does not match.
                                     if (objNode.Attributes[RdrWriXMlAttributes.Name].Value.ToLower() == p_WriterName.ToLower() 
+                                        && objNode.Attributes[RdrWriXMlAttributes.Version] != null
                                         && objNode.Attributes[RdrWriXMlAttributes.Version].Value.ToLower() == p_Version.ToLower())
                                     {
                                         p_FactoryClassName = objNode.Attributes[RdrWriXMlAttributes.ClassName].Value;

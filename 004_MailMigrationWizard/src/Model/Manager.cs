@@ -225,12 +225,12 @@ namespace MailMigrationWizard.Model
             string strMethodName = "StopReader";
             try
             {
-                // The pause flag is set after the stop so that StartMigration skips its final
-                // record and a later resume goes through ResumeReader.
+                // The pause flag is set before the stop, so that StartMigration, whose scan the stop
+                // ends, skips its final record and a later resume goes through ResumeReader.
                 if (m_objReaderMgr != null)
                 {
-                    m_objReaderMgr.StopReader();
                     m_bPause = true;
+                    m_objReaderMgr.StopReader();
                 }
             }
             catch (Exception ex)
@@ -301,7 +301,9 @@ namespace MailMigrationWizard.Model
                 objFolID = (FolderID)objFolderCom.m_objFolderID;
                 if (m_objFolderDictionary.ContainsKey(objFolID.m_strFolderID)) FolderObj = m_objFolderDictionary[objFolID.m_strFolderID];
 
-                AddFolderReport(FolderObj.m_folderPath, objFolderCom.m_uiFolderItemsCnt.ToString(), m_iFolderExportCount.ToString(), m_iFoldFailCount.ToString());
+                // A folder that was skipped, and so is not in the dictionary, gets no report row.
+                if (FolderObj != null)
+                    AddFolderReport(FolderObj.m_folderPath, objFolderCom.m_uiFolderItemsCnt.ToString(), m_iFolderExportCount.ToString(), m_iFoldFailCount.ToString());
                 // The per-folder export and fail counters are reset after each completion. They
                 // are only right if all of a folder's items and failures arrive between its first
                 // item and its completion event.
@@ -913,15 +915,6 @@ namespace MailMigrationWizard.Model
                 // A paused or stopped run raises no final file record, so the UI does not show a
                 // partial run as a finished one.
                 if (!m_bPause) updateFinalProgressbar(m_CurrentFilePath, lngSeconds, FileSize);
-
-                m_objReaderMgr.ReleaseReader();
-
-                // The writer is only released for the NSF target, the one InitializeWriter
-                // configures.
-                if (m_TargetType == Target.NSF)
-                {
-                    m_objWriterMgr.Release();
-                }
             }
             catch (Exception ex)
             {
@@ -930,8 +923,16 @@ namespace MailMigrationWizard.Model
             }
             finally
             {
-                // The report writers are closed even on failure, so rows already flushed stay
-                // readable.
+                // The reader, the writer and the report writers are released even on failure, so
+                // the source and target are not held and rows already flushed stay readable.
+                m_objReaderMgr.ReleaseReader();
+
+                // The writer is only released for the NSF target, the one InitializeWriter
+                // configures.
+                if (m_TargetType == Target.NSF)
+                {
+                    m_objWriterMgr.Release();
+                }
                 if (m_objExportReport != null)
                 {
                     m_objExportReport.Close();
@@ -939,6 +940,10 @@ namespace MailMigrationWizard.Model
                 if (m_objFolderReport != null)
                 {
                     m_objFolderReport.Close();
+                }
+                if (m_objFileNameChangeReport != null)
+                {
+                    m_objFileNameChangeReport.Close();
                 }
             }
         }
