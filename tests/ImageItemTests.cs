@@ -44,15 +44,21 @@ namespace MailMigration.Tests
             return new Entry { Tag = p_Tag, Type = 5, Count = (uint)p_arrParts.Length / 2, Value = p_arrParts.SelectMany(BitConverter.GetBytes).ToArray() };
         }
 
+        private static Entry Signed(ushort p_Tag, int p_iNumerator, int p_iDenominator)
+        {
+            return new Entry { Tag = p_Tag, Type = 10, Count = 1, Value = BitConverter.GetBytes(p_iNumerator).Concat(BitConverter.GetBytes(p_iDenominator)).ToArray() };
+        }
+
         /// <summary>
-        /// A little-endian TIFF block with IFD0, the EXIF IFD and the GPS IFD.
+        /// A little-endian TIFF block with IFD0, the EXIF IFD (with p_arrExif after its first tag)
+        /// and the GPS IFD.
         /// </summary>
-        private static byte[] Tiff()
+        private static byte[] Tiff(Entry[] p_arrExif)
         {
             List<Entry>[] arrIfds =
             {
                 new List<Entry> { Ascii(0x010F, "Acme"), Ascii(0x0110, "Snap 9"), Short(0x0112, 6), Long(0x8769, 0), Long(0x8825, 0) },
-                new List<Entry> { Rationals(0x829A, 1, 250) },
+                new List<Entry>(new[] { Rationals(0x829A, 1, 250) }.Concat(p_arrExif)),
                 new List<Entry> { Ascii(0x0001, "N"), Rationals(0x0002, 52, 1, 30, 1, 15, 1) }
             };
             uint[] arrOffsets = new uint[3];
@@ -93,31 +99,36 @@ namespace MailMigration.Tests
         /// <summary>
         /// A small JPEG with an APP1 EXIF segment right after its start marker.
         /// </summary>
-        internal static byte[] JpegWithExif()
+        private static byte[] JpegWithExif(params Entry[] p_arrExif)
         {
             MemoryStream objJpeg = new MemoryStream();
             using (Bitmap objBitmap = new Bitmap(8, 8))
                 objBitmap.Save(objJpeg, ImageFormat.Jpeg);
             byte[] arrJpeg = objJpeg.ToArray();
-            byte[] arrExif = Encoding.ASCII.GetBytes("Exif\0\0").Concat(Tiff()).ToArray();
+            byte[] arrExif = Encoding.ASCII.GetBytes("Exif\0\0").Concat(Tiff(p_arrExif)).ToArray();
             int iLength = arrExif.Length + 2;
             return arrJpeg.Take(2).Concat(new byte[] { 0xFF, 0xE1, (byte)(iLength >> 8), (byte)iLength }).Concat(arrExif).Concat(arrJpeg.Skip(2)).ToArray();
         }
 
-        private static string WriteJpeg()
+        private static string WriteJpeg(params Entry[] p_arrExif)
         {
             string strPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".jpg");
-            File.WriteAllBytes(strPath, JpegWithExif());
+            File.WriteAllBytes(strPath, JpegWithExif(p_arrExif));
             return strPath;
         }
 
         [Fact]
         public void ExifTagsComeBackAsDisplayText()
         {
-            string strPath = WriteJpeg();
+            string strPath = WriteJpeg(Signed(0x9203, -3, 2), Signed(0x9204, -2, 3), Rationals(0xA20E, 3000, 1), Rationals(0xA20F, 1500, 1));
             try
             {
                 ImageItem objItem = new ImageItem().GetImageItem(strPath);
+                Assert.Equal(new FileInfo(strPath).Length, objItem.Size);
+                Assert.Equal("-3 / 2", objItem.Brightness);
+                Assert.Equal("-2 / 3", objItem.ExposureBiasValue);
+                Assert.Equal("3000", objItem.FocalPlaneXResolution);
+                Assert.Equal("1500", objItem.FocalPlaneYResolution);
                 Assert.Equal("Acme", objItem.CameraMake);
                 Assert.Equal("Snap 9", objItem.CameraModel);
                 Assert.Equal("Rotate 90 CW", objItem.Orientation);
@@ -131,6 +142,30 @@ namespace MailMigration.Tests
                 File.Delete(strPath);
             }
             Assert.Null(new ImageItem().GetImageItem(""));
+        }
+
+        [Fact]
+        public void FlashValuesOfOneAndTwoHexDigitsAreDescribed()
+        {
+            var arrCases = new[]
+            {
+                Tuple.Create((ushort)0x01, "Flash fired"),
+                Tuple.Create((ushort)0x09, "Flash fired, compulsory flash mode"),
+                Tuple.Create((ushort)0x10, "Flash did not fire, compulsory flash mode"),
+                Tuple.Create((ushort)0x41, "Flash fired, red-eye reduction mode")
+            };
+            foreach (var objCase in arrCases)
+            {
+                string strPath = WriteJpeg(Short(0x9209, objCase.Item1));
+                try
+                {
+                    Assert.Equal(objCase.Item2, new ImageItem().GetImageItem(strPath).FlashStatus);
+                }
+                finally
+                {
+                    File.Delete(strPath);
+                }
+            }
         }
 
         [Fact]

@@ -37,7 +37,7 @@ namespace MailMigration.Tests
             Assert.Equal("\\Inbox", objCopy.m_strFolderPath);
             Assert.Equal("m", objCopy.m_objMailboxId.m_strMailboxID);
             Assert.NotSame(objSource.m_objMailboxId, objCopy.m_objMailboxId);
-            Assert.Equal(0, objCopy.m_FolderType);
+            Assert.Equal((int)FolderType.Draft, objCopy.m_FolderType);
             Assert.Null(new MessageId(null).m_objMailboxId);
         }
 

@@ -77,10 +77,11 @@ namespace TORTEZA.DalvoNix
             {
                 if (bytes != null && bytes.Length > 0)
                 {
-                    for (int i = 0; i < bytes.Length; i++)
-                    {
-                        ExposureIndex += bytes.ToString();
-                    }
+                    // One rational: the numerator, then the denominator. The quotient is the
+                    // index.
+                    uint nume = BitConverter.ToUInt32(bytes, 0);
+                    uint deno = BitConverter.ToUInt32(bytes, 4);
+                    ExposureIndex = ((double)nume / (double)deno).ToString();
                 }
             }
 
@@ -121,8 +122,8 @@ namespace TORTEZA.DalvoNix
                 // give "52° 30' 12.34". The decimal separator follows the current culture.
                 DestinationLatitude = DestinationLatitude + " " + min + "' " + sec;
 
-                // The comparison is made against the whole composed string.
-                if (DestinationLatitude.ToString() == NAN) DestinationLatitude = "0";
+                // A zero denominator in any part gives "0".
+                if (DestinationLatitude.Contains(NAN)) DestinationLatitude = "0";
             }
             catch (Exception ex)
             {
@@ -170,8 +171,9 @@ namespace TORTEZA.DalvoNix
             try
             {
                 // Same 8-byte rational layout: the numerator comes first, then the denominator.
-                uint nume = BitConverter.ToUInt32(ShutterBytes, 0);
-                uint deno = BitConverter.ToUInt32(ShutterBytes, 4);
+                // The value is signed, negative for exposures over one second.
+                int nume = BitConverter.ToInt32(ShutterBytes, 0);
+                int deno = BitConverter.ToInt32(ShutterBytes, 4);
                 ShutterSpeed = ((double)nume / (double)deno).ToString();  
               
                 // The quotient is wrapped with the AV and APEX constants. For example, 8/1 gives
@@ -217,13 +219,12 @@ namespace TORTEZA.DalvoNix
 
             try
             {
-                // A null or empty array returns null without entering the loop.
+                // A null or empty array returns null. Otherwise the one rational is divided out.
                 if (bytes != null && bytes.Length > 0)
                 {
-                    for (int i = 0; i < bytes.Length; i++)
-                    {
-                        hEach += i;
-                    }
+                    uint nume = BitConverter.ToUInt32(bytes, 0);
+                    uint deno = BitConverter.ToUInt32(bytes, 4);
+                    hEach = ((double)nume / (double)deno).ToString();
                 }
             }
 
@@ -247,13 +248,12 @@ namespace TORTEZA.DalvoNix
 
             try
             {
-                // A null or empty array returns null without entering the loop.
+                // A null or empty array returns null. Otherwise the one rational is divided out.
                 if (bytes != null && bytes.Length > 0)
                 {
-                    for (int i = 0; i < bytes.Length; i++)
-                    {
-                        hEach += i;
-                    }
+                    uint nume = BitConverter.ToUInt32(bytes, 0);
+                    uint deno = BitConverter.ToUInt32(bytes, 4);
+                    hEach = ((double)nume / (double)deno).ToString();
                 }
             }
 
@@ -492,7 +492,7 @@ namespace TORTEZA.DalvoNix
                 // "13° 24' 0".
                 Longitude = Longitude + " " + min + "' " + sec;
 
-                if (Longitude.ToString() == NAN) Longitude = "0";
+                if (Longitude.Contains(NAN)) Longitude = "0";
             }
             catch (Exception ex)
             {
@@ -532,7 +532,7 @@ namespace TORTEZA.DalvoNix
                 // GPSDestLatitude.
                 Latitude = Latitude + " " + min + "' " + sec;
 
-                if (Latitude.ToString() == NAN) Latitude = "0";
+                if (Latitude.Contains(NAN)) Latitude = "0";
 
             }
             catch (Exception ex)
@@ -610,10 +610,10 @@ namespace TORTEZA.DalvoNix
 
             try
             {
-                // The raw fraction is shown without division. The bytes are read as unsigned, so
-                // the text never carries a minus sign.
-                uint nume = BitConverter.ToUInt32(exposureBias, 0);
-                uint deno = BitConverter.ToUInt32(exposureBias, 4);
+                // The raw fraction is shown without division. The value is signed, so a negative
+                // bias keeps its minus sign.
+                int nume = BitConverter.ToInt32(exposureBias, 0);
+                int deno = BitConverter.ToInt32(exposureBias, 4);
 				ExposuerBiasVal = nume + " / " + deno;
 
             }
@@ -632,10 +632,9 @@ namespace TORTEZA.DalvoNix
 
             try
             {
-                // The bytes are read as unsigned values, so the fraction never shows a negative
-                // sign.
-                uint nume = BitConverter.ToUInt32(brightnessBytes, 0);
-                uint deno = BitConverter.ToUInt32(brightnessBytes, 4);
+                // The value is signed, so a dark photo's fraction shows its minus sign.
+                int nume = BitConverter.ToInt32(brightnessBytes, 0);
+                int deno = BitConverter.ToInt32(brightnessBytes, 4);
                 brightnessValue = nume + " / " + deno;
             }
             catch (Exception ex)

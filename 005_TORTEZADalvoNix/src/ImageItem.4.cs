@@ -236,8 +236,8 @@ namespace TORTEZA.DalvoNix
             return returnValue;
         }
         /// <summary>
-        /// Translates the flash tag value into text by matching the "00"-prefixed hex string. An
-        /// unmatched value returns its decimal form.
+        /// Translates the flash tag value into text by matching its hex string, padded with zeros
+        /// to four digits. An unmatched value returns its decimal form.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetFlashStatus(int FlashStatus)
@@ -248,9 +248,9 @@ namespace TORTEZA.DalvoNix
                 string value = ConvertDecimalToHex(FlashStatus);
                 if (!string.IsNullOrEmpty(value))
                 {
-                    // The prefix is added only when the hex text is non-empty. A null or empty
+                    // The padding is added only when the hex text is non-empty. A null or empty
                     // conversion reaches the default case.
-                    value = "00" + value;
+                    value = value.PadLeft(4, '0');
                 }
                 switch (value)
                 {
@@ -271,7 +271,7 @@ namespace TORTEZA.DalvoNix
                     case "0007":
                         returnValue = STROBE_RET_LIGHT_DETECTED;
                         break;
-                    case " 0009":
+                    case "0009":
                         returnValue = FLASH_FIRED_COMPULSARY_FLASH_MODE;
                         break;
                     case "000D":
@@ -280,7 +280,7 @@ namespace TORTEZA.DalvoNix
                     case "000F":
                         returnValue = FLASH_FIRED_COMP_FLASH_MODE_RET_LIGHT_DETECTED;
                         break;
-                    case " 0010":
+                    case "0010":
                         returnValue = FLASH_NOT_FIRED_COMP_FLASH_MODE;
                         break;
                     case "0018":
@@ -298,7 +298,7 @@ namespace TORTEZA.DalvoNix
                     case "0020":
                         returnValue = NO_FLASH_FUNCTION;
                         break;
-                    case " 0041":
+                    case "0041":
                         returnValue = FLASH_FIRED_RED_EYE_REDUCTION_MODE;
                         break;
                     case "0045":

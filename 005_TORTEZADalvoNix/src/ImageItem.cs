@@ -327,10 +327,10 @@ namespace TORTEZA.DalvoNix
                     // The Bitmap constructor runs before SetFileProperties, so file details are
                     // recorded only for files that load as images.
                     img = new Bitmap(ImageFilePath);
-                    // File details, Size and Type are written to this instance. The tags go to the
-                    // new ImageItem that GetImageMetaData returns.
-                    SetFileProperties(ImageFilePath);
+                    // The tags, Size and Type go to the new ImageItem that GetImageMetaData
+                    // returns, and the file details after them.
                     objImageItem = GetImageMetaData(img);
+                    objImageItem.SetFileProperties(ImageFilePath);
                 }
             }
             catch (Exception objException)
@@ -339,6 +339,8 @@ namespace TORTEZA.DalvoNix
             }
             finally
             {
+                if (img != null)
+                    img.Dispose();
                 img = null;
                 ImageFilePath = null;
             }
@@ -360,14 +362,10 @@ namespace TORTEZA.DalvoNix
                     docFile = new System.IO.FileInfo(ImageFilePath);
                     this.LastOpened = docFile.LastAccessTime.ToString();
                     this.Modified = docFile.LastWriteTime.ToString();
-                    // The path is split at the last backslash only, so "C:\pics\a.jpg" gives Name
-                    // "a.jpg" and FolderPath "C:\pics". Forward slashes are not treated as
-                    // separators.
-                    this.Name = ImageFilePath.Substring(ImageFilePath.LastIndexOf('\\') + 1);
-                    // With no backslash in the path, Name gets the whole string and this
-                    // Substring(0, -1) throws. The catch logs the error, and Size and SizeOnDisk
-                    // stay unset while the fields above are already filled.
-                    this.FolderPath = ImageFilePath.Substring(0, ImageFilePath.LastIndexOf('\\'));
+                    // "C:\pics\a.jpg" gives Name "a.jpg" and FolderPath "C:\pics"; a name with no
+                    // folder gives an empty FolderPath.
+                    this.Name = Path.GetFileName(ImageFilePath);
+                    this.FolderPath = Path.GetDirectoryName(ImageFilePath);
                     this.Size = docFile.Length;
                     // SizeOnDisk is set to the byte length, not rounded up to the disk's
                     // allocation size.
@@ -423,6 +421,8 @@ namespace TORTEZA.DalvoNix
             finally
             {
                 ImageContents = null;
+                if (img != null)
+                    img.Dispose();
                 img = null;
             }
             return objImageItem;
@@ -469,21 +469,16 @@ namespace TORTEZA.DalvoNix
         /// <returns></returns>
         private ImageItem GetImageMetaData(System.Drawing.Image img)
         {
-            // Tags always go into a fresh ImageItem. Only Size, SizeOnDisk and Type are written to
-            // this instance.
+            // Tags, Size, SizeOnDisk and Type always go into a fresh ImageItem.
             ImageItem objImageItem = new ImageItem();
             try
             {
-                // Size is still zero when the image came from bytes or a picture. In that case the
-                // length is measured by re-encoding the image, which can differ from the length of
-                // the original bytes.
-                if (this.Size <= 0)
-                {
-                    this.Size = GetFileSize(img);
-                    this.SizeOnDisk = this.Size;
-                }
-                // Type is set on this instance even when the image has no property items at all.
-                this.Type = DocumentType.Image;
+                // The length is measured by re-encoding the image, which can differ from the
+                // length of the original bytes. GetImageItem(string) then sets the file's length.
+                objImageItem.Size = GetFileSize(img);
+                objImageItem.SizeOnDisk = objImageItem.Size;
+                // Type is set even when the image has no property items at all.
+                objImageItem.Type = DocumentType.Image;
                 foreach (PropertyItem propertyItem in img.PropertyItems)
                 {
                     // Each tag is parsed inside its own try, so one unreadable tag is logged and
@@ -614,13 +609,11 @@ namespace TORTEZA.DalvoNix
                 }
                 else if (property.Id == 257)
                 {
-                    // Convert.ToInt16 throws OverflowException for sizes above 32767, such as a
-                    // width of 40000. The field then stays unset and the error is logged.
-                    objImageItem.ImageHeight = Convert.ToInt16(value);
+                    objImageItem.ImageHeight = Convert.ToInt32(value);
                 }
                 else if (property.Id == 256)
                 {
-                    objImageItem.ImageWidth = Convert.ToInt16(value);
+                    objImageItem.ImageWidth = Convert.ToInt32(value);
                 }
                 else if (property.Id == 34665)
                 {
@@ -656,9 +649,10 @@ namespace TORTEZA.DalvoNix
         {
             // Values with no mapping keep their decimal text as given.
             string T6Option = opt;
+            // Bit 1 (value 2) is the uncompressed flag.
             switch (opt)
             {
-                case "1":
+                case "2":
                     T6Option = "Uncompressed";
                     break;
             }
@@ -668,17 +662,17 @@ namespace TORTEZA.DalvoNix
         private string GetT4Option(string opt)
         {
             string T4Option = opt;
-            // Values are matched as whole numbers, not as bit flags, so a value of 3 does not
-            // match any case and stays "3".
+            // Values are matched as whole numbers, one per flag bit (1, 2 and 4), so a value of 3
+            // does not match any case and stays "3".
             switch (opt)
             {
-                case "0":
+                case "1":
                     T4Option = T4OPTION_2DIMENSIONAL;
                     break;
-                case "1":
+                case "2":
                     T4Option = "Uncompressed";
                     break;
-                case "2":
+                case "4":
                     T4Option = T4OPTION_FILL_BITS_ADDED;
                     break;
             }
@@ -695,9 +689,8 @@ namespace TORTEZA.DalvoNix
             string NewSubType = subFileType.ToString();
             string test = ConvertDecimalToHex(subFileType);
             test = "0x" + test;
-            // Each case label must match the output of ConvertDecimalToHex with "0x" in front,
-            // character for character. Any difference in padding or letter case drops the value
-            // through to the decimal fallback.
+            // Each case label must match the output of ConvertDecimalToHex, which has no leading
+            // zeros and upper-case letters, with "0x" in front, character for character.
             switch (test)
             {
                 case "0x0":
@@ -706,22 +699,22 @@ namespace TORTEZA.DalvoNix
                 case "0x1":
                     NewSubType = NEW_SUBFILE_TYPE_REDUCED_RES;
                     break;
-                case "0x02":
+                case "0x2":
                     NewSubType = NEW_SUBFILE_TYPE_SINGLE_PAGE_MULTIPAGE;
                     break;
-                case "0x03":
+                case "0x3":
                     NewSubType = NEW_SUBFILE_TYPE_SINGLE_PAGE_MULTI_PAGE_REDUCED_RES;
                     break;
-                case "0x04":
+                case "0x4":
                     NewSubType = NEW_SUBFILE_TYPE_TRANSPARANCY_MASK;
                     break;
-                case "0x05":
+                case "0x5":
                     NewSubType = NEW_SUBFILE_TYPE_TRANSPARANCY_MASK_REDUCED_RES;
                     break;
-                case "0x06":
+                case "0x6":
                     NewSubType = NEW_SUBFILE_TYPE_TRANSPARANCY_MASK_MULTI_PAGE;
                     break;
-                case "0x07":
+                case "0x7":
                     NewSubType = NEW_SUBFILE_TYPE_TRANSPARANCY_MASK_REDUCED_RES_MULTI_PAGE;
                     break;
                 case "0x10001":
@@ -806,7 +799,9 @@ namespace TORTEZA.DalvoNix
             }
             finally
             {
-                if (ms != null)
+                // The stream must stay open while the image is used, so it is closed only when
+                // no image was made from it.
+                if (ms != null && returnImage == null)
                 {
                     ms.Close();
                     ms = null;

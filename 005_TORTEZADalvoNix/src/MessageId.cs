@@ -28,9 +28,10 @@ namespace TORTEZA.DalvoNix
             if (p_objFolderID == null)
                 return;
             // A new MailboxID is built from the source's mailbox id, so the two instances do not
-            // share that object. The folder type is not copied.
+            // share that object.
             this.m_objMailboxId = new MailboxID(p_objFolderID.m_objMailboxId);
             this.m_strFolderID = p_objFolderID.m_strFolderID;
+            this.m_FolderType = p_objFolderID.m_FolderType;
             this.m_strFolderPath = p_objFolderID.m_strFolderPath;
         }
         /// <summary>
