@@ -169,6 +169,12 @@ namespace MailMigration.Tests
             Assert.Equal("Plain words", objDoc.Element("mime").Value.Trim());
             Assert.Equal("Inbox", objDoc.Element("infolder").Value);
             Assert.Equal("notes.txt", (string)objDoc.Element("richtext").Element("attachment").Attribute("name"));
+
+            // In HTML mode nothing of an .eml is written, and the item is reported failed.
+            objWriter = CreateWriter(new CreateWriterParams { p_strPath = Nsf("html.nsf"), IsHtml = true });
+            Assert.False(objWriter.AddItem(NewFolder("Inbox"), new CreateParams { objGenericMsgItem = objMail }));
+            Assert.Empty(Database(Nsf("html.nsf")).Elements("document"));
+            Assert.Equal(ItemType.MAIL, m_lstFailures.Single().Type);
         }
 
         [Fact]
@@ -262,6 +268,8 @@ namespace MailMigration.Tests
             Assert.Equal(2, arrDocs.Length);
             Assert.Equal("Task", Item(arrDocs[0], "Form"));
             Assert.Equal("2026-04-15T00:00:00.0000000", Item(arrDocs[0], "DueDate"));
+            Assert.Equal("", Item(arrDocs[0], "STARTDATE"));
+            Assert.Equal("", Item(arrDocs[0], "Repeats"));
             Assert.Equal("Tasks", arrDocs[0].Element("infolder").Value);
             Assert.Equal("Remember", Item(arrDocs[1], "Subject"));
             Assert.Equal("milk", arrDocs[1].Element("richtext").Value);
@@ -288,6 +296,10 @@ namespace MailMigration.Tests
             Assert.False(objWriter.AddItem(NewFolder("\\"), new CreateParams { objGenericMsgItem = new ContactItem { FirstName = "Nobody" } }));
             Assert.Equal(ItemType.CONTACT, m_lstFailures.Single().Type);
             Assert.Equal("Failed to export", m_lstFailures.Single().ErrorMsg);
+
+            // A mail without its item id fails in Add itself.
+            Assert.False(objWriter.AddItem(NewFolder("Inbox"), new CreateParams { objGenericMsgItem = new Mail { Subject = "No id" } }));
+            Assert.Equal(2, m_lstFailures.Count);
         }
 
         [Fact]
@@ -298,6 +310,24 @@ namespace MailMigration.Tests
             Assert.True(objWriter.AddItem(NewFolder("Inbox"), new CreateParams { objGenericMsgItem = NewMail() }));
             Assert.Single(Database(Nsf("box.nsf")).Elements("document"));
             Assert.Single(Database(Nsf("box(1).nsf")).Elements("document"));
+        }
+
+        [Fact]
+        public void JournalWhoseNsfCannotBeMadeIsAFailure()
+        {
+            Directory.CreateDirectory(Nsf("box_Journal.nsf"));
+            IWriter objWriter = CreateWriter();
+            Assert.False(objWriter.AddItem(NewFolder("Journal"), new CreateParams { objGenericMsgItem = new JournalItem { Subject = "Lost" } }));
+        }
+
+        [Fact]
+        public void DominoServerWriterAppendsToTheDatabaseThere()
+        {
+            CreateWriter().Release();
+            IWriter objWriter = CreateWriter(new NSFWriterParams { p_strPath = Nsf("box.nsf"), objMode = Mode.write, IsDominoServer = true, DominoServerName = "mail01" });
+            Assert.True(objWriter.AddItem(NewFolder("Inbox"), new CreateParams { objGenericMsgItem = NewMail() }));
+            Assert.Single(Database(Nsf("box.nsf")).Elements("document"));
+            Assert.False(File.Exists(Nsf("box(1).nsf")));
         }
 
         [Fact]

@@ -109,6 +109,7 @@ namespace TORTEZA.NSFWriter
         {
             try
             {
+                m_objMode = p_objCreateParam.objMode;
                 if (p_objCreateParam.GetType() == typeof(NSFWriterParams))
                 {
                     NSFWriterParams p_obj = (NSFWriterParams)p_objCreateParam;
@@ -124,7 +125,6 @@ namespace TORTEZA.NSFWriter
 
                 m_JournalNotesFileName = p_objCreateParam.JournalFileName;
                 m_DestionationPath = p_objCreateParam.p_strPath;
-                m_objMode = p_objCreateParam.objMode;
                 m_Size = p_objCreateParam.SizeLimit;
                 this.m_IsHTML = p_objCreateParam.IsHtml;
                 m_contactNSFCreate = p_objCreateParam.create_SepareteNsf;
@@ -525,7 +525,7 @@ namespace TORTEZA.NSFWriter
                         {
                             if ((object)MailItem != null && !String.IsNullOrEmpty(f_Folder))
                             {
-                                f_IsValid = writeMailToNsf(MailItem, f_Folder);
+                                f_IsValid = writeMailToNsf(MailItem, tr);
                             }
                         }
                         //If mail is an eml files
@@ -624,6 +624,7 @@ namespace TORTEZA.NSFWriter
 
             catch (Exception e)
             {
+                f_IsValid = false;
                 m_objLogFile.LogError(CLASS_NAME, "Add()", e);
                 if (e.Message.Contains("Insufficient disk space"))
                 {
@@ -686,6 +687,7 @@ namespace TORTEZA.NSFWriter
 
                                 if (p_objFolder.FolderItemCount == 0) // for empty folders return true and create folder structure;
                                 {
+                                    TemporaryNotesDatabase.EnableFolder(strTitle);
                                     return fIsValid = true;
                                 }
 
@@ -853,6 +855,8 @@ namespace TORTEZA.NSFWriter
                         }
 
                     }
+                    else
+                        success = false;
                 }
                 else
                 {
@@ -1185,7 +1189,6 @@ namespace TORTEZA.NSFWriter
                         {
                             strJournalnsfPath = strNSFFile + "\\" + m_NSFFile + "_Journal(" + ++count + ").nsf";
                         }
-                        m_DestionationPath = strJournalnsfPath;
                     }
                     if (!File.Exists(strJournalnsfPath)) // for local nsf
                     {
@@ -1215,8 +1218,11 @@ namespace TORTEZA.NSFWriter
                                 tmpdatabase = database;
                                 string CurrentPath = Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location);
                             }
-                            catch (Exception)
+                            catch (Exception e)
                             {
+                                // The copy made, if either template could be copied; never the template.
+                                tmpdatabase = database;
+                                m_objLogFile.LogError(CLASS_NAME, "createJournalNSF", e);
                             }
                         }
 
@@ -1887,11 +1893,12 @@ namespace TORTEZA.NSFWriter
                     MailDoc = assigningPropertiesToMail(MailDoc, CommonItemLiterals.Type, "Person");
                     MailDoc = assigningPropertiesToMail(MailDoc, CommonItemLiterals.Form, "Person");
 
+                    string strFirstName = p_objContacts.FirstName;
                     if (!String.IsNullOrEmpty(p_objContacts.Title))
                     {
-                        p_objContacts.FirstName = p_objContacts.Title + p_objContacts.FirstName;
+                        strFirstName = p_objContacts.Title + " " + p_objContacts.FirstName;
                     }
-                    MailDoc = assigningPropertiesToMail(MailDoc, CommonContactsLiterals.FirstName, p_objContacts.FirstName);
+                    MailDoc = assigningPropertiesToMail(MailDoc, CommonContactsLiterals.FirstName, strFirstName);
                     MailDoc = assigningPropertiesToMail(MailDoc, CommonContactsLiterals.MiddleInitial, p_objContacts.MiddleName);
                     MailDoc = assigningPropertiesToMail(MailDoc, CommonContactsLiterals.LastName, p_objContacts.LastName);
                     MailDoc = assigningPropertiesToMail(MailDoc, CommonContactsLiterals.AltFullName, p_objContacts.NickName);
@@ -2007,7 +2014,7 @@ namespace TORTEZA.NSFWriter
                         }
                     }
                     MailDoc.Save(false, false, true);
-                    m_MailNotesDatabase.EnableFolder(p_replace);
+                    (m_contactNSFCreate ? m_NamesNotesDatabase : m_MailNotesDatabase).EnableFolder(p_replace);
                     MailDoc.PutInFolder(p_replace, true);
                     return true;
                 }
@@ -2150,11 +2157,11 @@ namespace TORTEZA.NSFWriter
             {
                 var L_objTempRecur = obj_Task.ObjectRecurrence;
 
-                TaskDoc.AppendItemValue(CommonCalLiterals.Repeats, "1");
-                TaskDoc.AppendItemValue(CommonCalLiterals.OrgRepeats, "1");
-
                 if (L_objTempRecur != null)
                 {
+                    TaskDoc.AppendItemValue(CommonCalLiterals.Repeats, "1");
+                    TaskDoc.AppendItemValue(CommonCalLiterals.OrgRepeats, "1");
+
                     switch (L_objTempRecur.RecurrencePattern)
                     {
                         case RecType.Daily:
@@ -2324,12 +2331,12 @@ namespace TORTEZA.NSFWriter
                         newMIMEEntity.SetContentFromText(objNotesSTream, p_strContentType, MIME_ENCODING.ENC_NONE);
                     }
                     TaskDoc = assigningPropertiesToMail(TaskDoc, CommonItemLiterals.Form, "Task");
-                    if (obj_Task.StartDate != DateTime.Now)
+                    if (obj_Task.StartDate != DateTime.MinValue)
                     {
                         TaskDoc.AppendItemValue(CommonItemLiterals.STARTDATE, obj_Task.StartDate);
                     }
 
-                    if (obj_Task.DueDate != DateTime.Now)
+                    if (obj_Task.DueDate != DateTime.MinValue)
                     {
                         TaskDoc.AppendItemValue(CommonTaskLiterals.DueDate, obj_Task.DueDate);
                     }
@@ -3340,7 +3347,11 @@ namespace TORTEZA.NSFWriter
                             NotesDatabase tmpdatabase = m_LotusNotesSession.GetDatabase("", strtemplatename.Trim(), false);
 
                         }
-                        catch (Exception) { }
+                        catch (Exception e)
+                        {
+                            m_LotusNotesSession = null;
+                            m_objLogFile.LogError(CLASS_NAME, "loadDominoAssembly", e);
+                        }
                     }
                     else
                     {
