@@ -71,13 +71,13 @@ namespace TORTEZA.WriterManager
             Type[] types = null;
             try
             {
-                // If loading failed, assembly is still null here, so this throws; the empty catch
-                // leaves types null and the method returns null.
+                // If loading failed, assembly is still null here, so this throws; the catch logs
+                // it and leaves types null, and the method returns null.
                 types = assembly.GetTypes();
             }
             catch (Exception e)
             {
-
+                m_objLogFile.Error(e.Message + "\n" + e.StackTrace);
             }
             if (types == null)
                 return null;
