@@ -12,7 +12,6 @@ namespace TORTEZA.DalvoNix
         /// <summary>
        /// Convert ascii properties value 
        /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SetAsciiPropertyValue(PropertyItem property, ref ImageItem objImageItem)
         {
             object objPropertyValue = null;
@@ -161,7 +160,6 @@ namespace TORTEZA.DalvoNix
         /// Maps "N" and "S" to the named constants. Any other text, including null, is returned
         /// unchanged.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetDestLatitudeRef(string latRef)
         {
             string strDestRef = latRef;
@@ -179,7 +177,6 @@ namespace TORTEZA.DalvoNix
         /// <summary>
         /// DESTINATION - KM,MI,NA
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetGPSDestDistanceRef(string DestDistRef)
         {
             // Unknown codes are returned as given, so vendor or malformed values still reach the
@@ -209,20 +206,19 @@ namespace TORTEZA.DalvoNix
         }
 
         
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetGPSTrackRef(string TrackRef)
         {
             // Only "T" and "M" are translated. Null or any other text comes back unchanged.
-            string strDestTrackRef = TrackRef;
+            string strTrackRef = TrackRef;
             try
             {
                 switch(TrackRef)
                 {
                     case "T":
-                        strDestTrackRef = TRUE_DIRECTION;
+                        strTrackRef = TRUE_DIRECTION;
                         break;
                     case "M":
-                        strDestTrackRef = MAGNETIC_DIRECTION;
+                        strTrackRef = MAGNETIC_DIRECTION;
                         break;
                 }
             }
@@ -230,9 +226,8 @@ namespace TORTEZA.DalvoNix
             {
                 m_objLogFile.LogError(CLASS_NAME,"GetGPSTrackRef",exc);
             }
-            return strDestTrackRef;
+            return strTrackRef;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetGPSDestBearingRef(string DestBearingRef)
         {
             // Same T/M translation as the track reference. Unrecognised input is returned as is.
@@ -255,20 +250,19 @@ namespace TORTEZA.DalvoNix
             }
             return strDestBearRef;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetGPSImageDirectionRef(string ImageDirRef)
         {
             // Same T/M translation as the track reference. Unrecognised input is returned as is.
-            string strImageDirection = ImageDirRef;
+            string strImageDirectionRef = ImageDirRef;
             try
             {
                 switch(ImageDirRef)
                 {
                     case "T":
-                        strImageDirection = TRUE_DIRECTION;
+                        strImageDirectionRef = TRUE_DIRECTION;
                         break;
                     case "M":
-                        strImageDirection =MAGNETIC_DIRECTION;
+                        strImageDirectionRef =MAGNETIC_DIRECTION;
                         break;
                 }
             }
@@ -276,9 +270,8 @@ namespace TORTEZA.DalvoNix
             {
                 m_objLogFile.LogError(CLASS_NAME, "GetGPSImageDirectionRef", exc);
             }
-            return strImageDirection;
+            return strImageDirectionRef;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetGPSSpeedRef(string GpsSpeedRef)
         {
             // "K" and "M" use literal text here, while "N" shares the KNOTS constant with the
@@ -305,7 +298,6 @@ namespace TORTEZA.DalvoNix
             }
             return strGpsSpeedRef;
         }
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetGPSMeasureMode(string measureMode)
         {
 
@@ -334,7 +326,6 @@ namespace TORTEZA.DalvoNix
         /// <summary>
         /// Gets color space string
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetColorSpaceString(string colorSpace)
         {
             // Unlike the other lookups, this one never passes the input through: every value but
@@ -359,7 +350,6 @@ namespace TORTEZA.DalvoNix
             return strColorSpace;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SetInt16PropertyValue(PropertyItem property, ref ImageItem objImageItem)
         {
             object objPropertyValue = null;
@@ -552,7 +542,6 @@ namespace TORTEZA.DalvoNix
         /// <summary>
         /// ThreshHolding
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetThreshHolding(string threshold)
         {
             // Codes 1 to 3 are translated. Any other text, including null, is returned unchanged.
@@ -572,7 +561,6 @@ namespace TORTEZA.DalvoNix
             return strThresh;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetSampleFormat(string format)
         {
             // Codes 1 to 6 are translated. Other values pass through as their decimal text.
@@ -601,7 +589,6 @@ namespace TORTEZA.DalvoNix
             return strSampleFormat;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetPredictor(string predictorVal)
         {
             // Code 1 becomes the literal "None" rather than a named constant. Other values pass
@@ -620,7 +607,6 @@ namespace TORTEZA.DalvoNix
             return strPredictor;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetPlanarConfig(string config)
         {
             // Only codes 1 and 2 are translated. Anything else is returned as given.

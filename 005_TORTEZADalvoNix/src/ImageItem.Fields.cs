@@ -35,7 +35,7 @@ namespace TORTEZA.DalvoNix
         private string m_SubSecTime;
         private string m_ExposureBiasValue;
         private string m_ExposureTime;
-        private string m_FlashEngery;
+        private string m_FlashEnergy;
         private string m_FocalLength;
         private string m_FlashpixVersion;
         private string m_LightSource;
@@ -300,8 +300,8 @@ namespace TORTEZA.DalvoNix
 
         public string FlashEnergy
         {
-            get { return m_FlashEngery; }
-            internal set { m_FlashEngery = value; }
+            get { return m_FlashEnergy; }
+            internal set { m_FlashEnergy = value; }
         }
 
         public string FlashStatus

@@ -12,7 +12,6 @@ namespace TORTEZA.DalvoNix
         // See GdiPlusImaging.h (\Microsoft SDKs\Windows\v6.0A\Include) for additional PropertyTagXXXX definitions.
         #region "Private Procedures"
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SetSRationalPropertyValue(PropertyItem property, ref ImageItem objImageItem)
         {
             // Each branch picks a formatter by EXIF property id and writes one field of
@@ -68,7 +67,6 @@ namespace TORTEZA.DalvoNix
 
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetExposureIndex(byte[] bytes)
         {
             string ExposureIndex = null;
@@ -93,7 +91,6 @@ namespace TORTEZA.DalvoNix
             return ExposureIndex;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetGPSDestinationLatitude(byte[] bytes)
         {
             string DestinationLatitude = null;
@@ -133,7 +130,6 @@ namespace TORTEZA.DalvoNix
             return DestinationLatitude;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		private string GetSubjectDistance(byte[] subjectDistBytes)
 		{
 			string SubjectDist = null;
@@ -163,7 +159,6 @@ namespace TORTEZA.DalvoNix
 		}
 
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetShutterSpeed(byte[] ShutterBytes)
         {
             string ShutterSpeed = null;
@@ -191,7 +186,6 @@ namespace TORTEZA.DalvoNix
             return ShutterSpeed;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetBeamCandlePowerSeconds(byte[] bytes)
         {
             string BeamCandlePowerSeconds = null;
@@ -212,10 +206,9 @@ namespace TORTEZA.DalvoNix
             return BeamCandlePowerSeconds;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetFocalPlaneXResolution(byte[] bytes)
         {
-            string hEach = null;
+            string Resolution = null;
 
             try
             {
@@ -224,7 +217,7 @@ namespace TORTEZA.DalvoNix
                 {
                     uint nume = BitConverter.ToUInt32(bytes, 0);
                     uint deno = BitConverter.ToUInt32(bytes, 4);
-                    hEach = ((double)nume / (double)deno).ToString();
+                    Resolution = ((double)nume / (double)deno).ToString();
                 }
             }
 
@@ -238,13 +231,12 @@ namespace TORTEZA.DalvoNix
                 bytes = null;
             }
 
-            return hEach;
+            return Resolution;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetFocalPlaneYResolution(byte[] bytes)
         {
-            string hEach = null;
+            string Resolution = null;
 
             try
             {
@@ -253,7 +245,7 @@ namespace TORTEZA.DalvoNix
                 {
                     uint nume = BitConverter.ToUInt32(bytes, 0);
                     uint deno = BitConverter.ToUInt32(bytes, 4);
-                    hEach = ((double)nume / (double)deno).ToString();
+                    Resolution = ((double)nume / (double)deno).ToString();
                 }
             }
 
@@ -267,10 +259,9 @@ namespace TORTEZA.DalvoNix
                 bytes = null;
             }
 
-            return hEach;
+            return Resolution;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetGPSDestinationDistance(byte[] bytes)
         {
             string DestinationDistance = null;
@@ -297,7 +288,6 @@ namespace TORTEZA.DalvoNix
             return DestinationDistance;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetGPSDestBearing(byte[] bytes)
         {
             string DestinationBearing = null;
@@ -323,10 +313,9 @@ namespace TORTEZA.DalvoNix
             return DestinationBearing;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetGPSImgDirection(byte[] bytes)
         {
-            string GpsImgAltitude = null;
+            string GpsImgDirection = null;
 
             try
             {
@@ -334,7 +323,7 @@ namespace TORTEZA.DalvoNix
                 // denominator".
                 uint nume = BitConverter.ToUInt32(bytes, 0);
                 uint deno = BitConverter.ToUInt32(bytes, 4);
-                GpsImgAltitude = nume + " / " + deno;
+                GpsImgDirection = nume + " / " + deno;
             }
             catch (Exception ex)
             {
@@ -346,10 +335,9 @@ namespace TORTEZA.DalvoNix
                 bytes = null;
             }
 
-            return GpsImgAltitude;
+            return GpsImgDirection;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetGPSTrack(byte[] bytes)
         {
             string GpsTrack = null;
@@ -375,7 +363,6 @@ namespace TORTEZA.DalvoNix
             return GpsTrack;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetGPSSpeed(byte[] bytes)
         {
             string GpsSpeed = null;
@@ -396,7 +383,6 @@ namespace TORTEZA.DalvoNix
             return GpsSpeed;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetGPSDOP(byte[] bytes)
         {
             string Dop = null;
@@ -423,7 +409,6 @@ namespace TORTEZA.DalvoNix
             return Dop;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetGPSTimeStamp(byte[] bytes)
         {
             // Nothing is assigned, so this method always returns null.
@@ -441,7 +426,6 @@ namespace TORTEZA.DalvoNix
             return timeStamp;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetGPSAltitude(byte[] bytes)
         {
             string Altitude = null;
@@ -467,7 +451,6 @@ namespace TORTEZA.DalvoNix
             return Altitude;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetGPSLongitude(byte[] bytes)
         {
             string Longitude = null;
@@ -507,7 +490,6 @@ namespace TORTEZA.DalvoNix
             return Longitude;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetGPSLatitude(byte[] bytes)
         {
             string Latitude = null;
@@ -548,7 +530,6 @@ namespace TORTEZA.DalvoNix
             return Latitude;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetFocalLength(byte[] bytes)
         {
             string FLength = null;
@@ -576,7 +557,6 @@ namespace TORTEZA.DalvoNix
             return FLength;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetMaxApertureVal(byte[] bytes)
         {
 			string MaxApertureVal = null;
@@ -603,10 +583,9 @@ namespace TORTEZA.DalvoNix
             return MaxApertureVal;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetExposureBiasValue(byte[] exposureBias)
         {
-            string ExposuerBiasVal = null;
+            string ExposureBiasVal = null;
 
             try
             {
@@ -614,7 +593,7 @@ namespace TORTEZA.DalvoNix
                 // bias keeps its minus sign.
                 int nume = BitConverter.ToInt32(exposureBias, 0);
                 int deno = BitConverter.ToInt32(exposureBias, 4);
-				ExposuerBiasVal = nume + " / " + deno;
+				ExposureBiasVal = nume + " / " + deno;
 
             }
             catch (Exception ex)
@@ -622,10 +601,9 @@ namespace TORTEZA.DalvoNix
                 m_objLogFile.LogError(CLASS_NAME, MethodInfo.GetCurrentMethod().Name, ex);
             }
 
-            return ExposuerBiasVal;
+            return ExposureBiasVal;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetBrightnessValue(byte[] brightnessBytes)
         {
             string brightnessValue = null;
@@ -650,7 +628,6 @@ namespace TORTEZA.DalvoNix
             return brightnessValue;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetApertureValue(byte[] apertureBytes)
         {
 			string apertureValue = null;
@@ -677,7 +654,6 @@ namespace TORTEZA.DalvoNix
             return apertureValue;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetCompressedBitsPerPixel(byte[] compressedBits)
         {
             string bitPerPixel = null;
@@ -703,16 +679,15 @@ namespace TORTEZA.DalvoNix
             return bitPerPixel;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private string GetFNumber(byte[] exposureBytes)
+        private string GetFNumber(byte[] fNumberBytes)
         {
             string FNumber = null;
 
             try
             {
                 // The numerator and denominator are read from the 8-byte rational.
-                uint nume = BitConverter.ToUInt32(exposureBytes, 0);
-                uint deno = BitConverter.ToUInt32(exposureBytes, 4);
+                uint nume = BitConverter.ToUInt32(fNumberBytes, 0);
+                uint deno = BitConverter.ToUInt32(fNumberBytes, 4);
                 FNumber = ((double)nume / (double)deno).ToString();
                 // Both the quotient and the raw fraction are shown. For example, 28/10 gives "f /
                 // 2.8 (28 / 10)".
@@ -725,16 +700,15 @@ namespace TORTEZA.DalvoNix
 
             finally
             {
-                exposureBytes = null;
+                fNumberBytes = null;
             }
 
             return FNumber;
         }
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetExposureTime(byte[] exposureBytes)
         {
-            string inchFormat = null;
+            string ExposureTime = null;
 
             try
             {
@@ -742,7 +716,7 @@ namespace TORTEZA.DalvoNix
                 // example, 1/250 gives "1 / 250".
                 uint nume = BitConverter.ToUInt32(exposureBytes, 0);
                 uint deno = BitConverter.ToUInt32(exposureBytes, 4);
-                inchFormat = nume + " / " + deno;
+                ExposureTime = nume + " / " + deno;
             }
             catch (Exception ex)
             {
@@ -754,10 +728,9 @@ namespace TORTEZA.DalvoNix
                 exposureBytes = null;
             }
 
-            return inchFormat;
+            return ExposureTime;
         }
 
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetCustomRenderedString(string RenderedString)
         {
 			// Any value other than "0" or "1" is returned unchanged, and that includes null.
@@ -785,7 +758,6 @@ namespace TORTEZA.DalvoNix
         }
 
 
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetExifLightSource(string LightSource)
         {
             // Codes that are not listed, such as 5 to 8 or 16, are returned as the original text.
@@ -898,12 +870,11 @@ namespace TORTEZA.DalvoNix
         /// <summary>
         /// Returns the specified Latitude Reference.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetGPSLatitudeRef(string LatitudeRef)
         {
             // Only "N" and "S" are mapped. Any other value, including lowercase letters or null,
             // is returned unchanged.
-            string latitudeRefrence = LatitudeRef;
+            string latitudeReference = LatitudeRef;
 
             try
             {
@@ -913,10 +884,10 @@ namespace TORTEZA.DalvoNix
                 switch (LatitudeRef)
                 {
                     case "N":
-                        latitudeRefrence = NORTH_LATITUDE;
+                        latitudeReference = NORTH_LATITUDE;
                         break;
                     case "S":
-                        latitudeRefrence = SOUTH_LATITUDE;
+                        latitudeReference = SOUTH_LATITUDE;
                         break;
                 }
             }
@@ -925,28 +896,27 @@ namespace TORTEZA.DalvoNix
                 m_objLogFile.LogError(CLASS_NAME, MethodInfo.GetCurrentMethod().Name, ex);
             }
 
-            return latitudeRefrence;
+            return latitudeReference;
         }
 
         /// <summary>
         /// Returns the specified Longitude reference.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetGPSLongitudeRef(string LongitudeRef)
         {
             // Only "E" and "W" are mapped. Any other value, including lowercase letters or null,
             // is returned unchanged.
-            string LongitudeRefrence = LongitudeRef;
+            string LongitudeReference = LongitudeRef;
 
             try
             {
                 switch (LongitudeRef)
                 {
                     case "E":
-                        LongitudeRefrence = EAST_LONGITUDE;
+                        LongitudeReference = EAST_LONGITUDE;
                         break;
                     case "W":
-                        LongitudeRefrence = WEST_LONGITUDE;
+                        LongitudeReference = WEST_LONGITUDE;
                         break;
                 }
             }
@@ -956,7 +926,7 @@ namespace TORTEZA.DalvoNix
 
             }
 
-            return LongitudeRefrence;
+            return LongitudeReference;
         }
 
         #endregion

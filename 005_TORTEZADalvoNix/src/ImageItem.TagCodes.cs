@@ -1,6 +1,5 @@
 using System;
 using Logger;
-using System.Runtime.CompilerServices;
 
 namespace TORTEZA.DalvoNix
 {
@@ -9,7 +8,6 @@ namespace TORTEZA.DalvoNix
         #region METHODS
 
         #region getPhotometricInterp
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetPhotometricInterp(string interp)
         {
             // Every lookup in this file follows the same rule: the result starts as the input
@@ -73,7 +71,6 @@ namespace TORTEZA.DalvoNix
         #endregion
 
         #region getOrientation
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetOrientation(string orientation)
         {
             // Codes outside 1..8 are returned as given.
@@ -112,7 +109,6 @@ namespace TORTEZA.DalvoNix
         #endregion
 
         #region getInkSet
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetInkSet(string inkSet)
         {
             string ink = inkSet;
@@ -133,13 +129,12 @@ namespace TORTEZA.DalvoNix
         #endregion
 
         #region getGrayResponseUnit
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private string GetGrayResponseUnit(string responceUnit)
+        private string GetGrayResponseUnit(string responseUnit)
         {
-            string units = responceUnit;
+            string units = responseUnit;
 
             // Codes outside 1..5 are returned unchanged.
-            switch (responceUnit)
+            switch (responseUnit)
             {
                 case "1":
                     units = GRAY_RESPONSE_UNIT_01;
@@ -163,7 +158,6 @@ namespace TORTEZA.DalvoNix
         #endregion
 
         #region getFillOrder
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetFillOrder(string order)
         {
             // The try here can only catch exceptions from the lookup itself. The switch on a
@@ -201,7 +195,6 @@ namespace TORTEZA.DalvoNix
         #endregion
 
         #region getSensingMethod
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetSensingMethod(string sensing)
         {
             string MethodOfSensing = sensing;
@@ -248,7 +241,6 @@ namespace TORTEZA.DalvoNix
         #endregion
 
         #region getCompression
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetCompression(string compression)
         {
             // Unknown compression codes are returned as their numeric text.
@@ -395,31 +387,30 @@ namespace TORTEZA.DalvoNix
         #endregion
 
         #region getFocalPlaneResolutionUnit
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private string GetFocalPlaneResolutionUnit(string ResoultionUnit)
+        private string GetFocalPlaneResolutionUnit(string resolutionUnit)
         {
-            string ResoultionString = ResoultionUnit;
+            string ResolutionString = resolutionUnit;
 
             try
             {
-                switch (ResoultionUnit)
+                switch (resolutionUnit)
                 {
                     case "1":
-                        ResoultionString = "None";
+                        ResolutionString = "None";
                         break;
                     case "2":
-                        ResoultionString = FOCAL_PLANE_RES_INCHES;
+                        ResolutionString = FOCAL_PLANE_RES_INCHES;
                         break;
                     case "3":
-                        ResoultionString = FOCAL_PLANE_RES_CM;
+                        ResolutionString = FOCAL_PLANE_RES_CM;
                         break;
                     // Codes 1 and 4 use literal text while the others use constants, so changing a
                     // constant does not alter these two outputs.
                     case "4":
-                        ResoultionString = "mm";
+                        ResolutionString = "mm";
                         break;
                     case "5":
-                        ResoultionString = FOCAL_PLANE_RES_UM;
+                        ResolutionString = FOCAL_PLANE_RES_UM;
                         break;
                 }
             }
@@ -429,17 +420,16 @@ namespace TORTEZA.DalvoNix
             }
             finally
             {
-                // The returned value is ResoultionString, which already holds its own reference,
+                // The returned value is ResolutionString, which already holds its own reference,
                 // so clearing the parameter does not affect the result.
-                ResoultionUnit = null;  //Garbage Collection
+                resolutionUnit = null;  //Garbage Collection
             }
 
-            return ResoultionString;
+            return ResolutionString;
         }
         #endregion
 
         #region getGPSDifferential
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSDifferential(string differentialType)
         {
             string DifferentialValue = differentialType;
@@ -467,7 +457,6 @@ namespace TORTEZA.DalvoNix
         #endregion
 
         #region getSubjectDistanceRange
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetSubjectDistanceRange(string rangeType)
         {
             string DistanceRangeType = rangeType;
@@ -502,7 +491,6 @@ namespace TORTEZA.DalvoNix
         #endregion
 
         #region getSharpness
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetSharpness(string SharpnessType)
         {
             string sharpness = SharpnessType;
@@ -534,7 +522,6 @@ namespace TORTEZA.DalvoNix
         #endregion
 
         #region getSaturation
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetSaturation(string SaturationType)
         {
             string saturation = SaturationType;
@@ -565,7 +552,6 @@ namespace TORTEZA.DalvoNix
         #endregion
 
         #region getContrast
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetContrast(string ContrastType)
         {
             string contrast = ContrastType;
@@ -595,7 +581,6 @@ namespace TORTEZA.DalvoNix
         #endregion
 
         #region getSceneCaptureType
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetSceneCaptureType(string type)
         {
             string capture = type;
@@ -629,7 +614,6 @@ namespace TORTEZA.DalvoNix
         #endregion
 
         #region getGainControl
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGainControl(string controlType)
         {
             string gain = controlType;
@@ -666,7 +650,6 @@ namespace TORTEZA.DalvoNix
         #endregion
 
         #region getWhiteBalanceString
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetWhiteBalanceString(string WhiteBalance)
         {
             string balance = WhiteBalance;
@@ -694,7 +677,6 @@ namespace TORTEZA.DalvoNix
         #endregion
 
         #region getGPSStatus
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetGPSStatus(string Status)
         {
             string status = Status;
@@ -723,7 +705,6 @@ namespace TORTEZA.DalvoNix
         #endregion
 
         #region getExposureProgramString
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetExposureProgramString(string GetExposureProgram)
         {
             
@@ -787,7 +768,6 @@ namespace TORTEZA.DalvoNix
         /// </summary> 
         /// <param name="DecimalNum">Decimal Number</param>
         /// <returns>Returns the Hex value</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal string ConvertDecimalToHex(int DecimalNum)
         {
             // HexValue holds only the current digit and is overwritten on every pass. Hexstring is
@@ -855,7 +835,6 @@ namespace TORTEZA.DalvoNix
         #endregion
 
         #region getYCbCrPositioningString
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetYCbCrPositioningString(string YCbCrPositioning)
         {
             // This ToString also runs outside the try. A null positioning code throws to the
@@ -885,7 +864,6 @@ namespace TORTEZA.DalvoNix
         #endregion
 
         #region getMeteringModeString
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetMeteringModeString(string MeteringNum)
         {
             // This ToString runs outside the try as well. A null metering code throws to the

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using TORTEZA.DalvoNix;
 using System.Drawing.Imaging;
 using Logger;
 
@@ -12,16 +11,13 @@ namespace TORTEZA.DalvoNix
         /// Set EXIF tag value based on tag type 
         /// This Code is for UNDEFINED type
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SetUndefinedProperValue(PropertyItem PropertyItem, ref ImageItem objImageItem)
+        private void SetUndefinedPropertyValue(PropertyItem property, ref ImageItem objImageItem)
         {
-            // Both locals read the same PropertyItem.Value; only the byte array is used below.
-            object propValue = PropertyItem.Value;
-            byte[] byteArrayValue = PropertyItem.Value;
+            byte[] byteArrayValue = property.Value;
             try
             {
                 // Ids can be found at http://www.exif.org/Exif2-2.PDF
-                string propId = PropertyItem.Id.ToString();
+                string propId = property.Id.ToString();
 
                 // Tags not listed here fall through with no change to objImageItem.
                 switch (propId)
@@ -88,7 +84,7 @@ namespace TORTEZA.DalvoNix
             finally
             {
                 // This clears only the local parameter. The caller's PropertyItem is untouched.
-                PropertyItem = null;
+                property = null;
             }
         }
 
@@ -96,7 +92,6 @@ namespace TORTEZA.DalvoNix
         /// Maps the scene type code to text. Only "1" is translated; any other code, including an
         /// empty string, is returned as given.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetSceneType(string sceneType)
         {
             string returnValue = sceneType;
@@ -119,7 +114,6 @@ namespace TORTEZA.DalvoNix
         /// Maps file source codes "1" to "3" to descriptive constants. Other values are returned
         /// unchanged, and this method has no try/catch.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetFileSource(string Source)
         {
             string returnValue = Source;
@@ -145,7 +139,6 @@ namespace TORTEZA.DalvoNix
         /// Formats four version bytes as "(a, b, c, d)", each converted through
         /// ConvertDecimalToHex. It needs at least four bytes; bytes past index 3 are ignored.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetGPSVersion(byte[] propValue)
         {
             int propValue1;
@@ -180,7 +173,6 @@ namespace TORTEZA.DalvoNix
         /// Builds a comma-separated list of component names. This happens only when the first byte
         /// is 1; otherwise the result is null.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetComponentsConfiguration(byte[] componentsConfig)
         {
             string returnValue = null;
@@ -239,7 +231,6 @@ namespace TORTEZA.DalvoNix
         /// Translates the flash tag value into text by matching its hex string, padded with zeros
         /// to four digits. An unmatched value returns its decimal form.
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private string GetFlashStatus(int FlashStatus)
         {
             string returnValue = null;
@@ -344,7 +335,6 @@ namespace TORTEZA.DalvoNix
         /// <summary>
         /// Default Constructor
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public ImageItem()
         {
             // The logger is created with an empty argument before any field is set, so helper
@@ -376,7 +366,7 @@ namespace TORTEZA.DalvoNix
             m_SubSecTime = null;
             m_ExposureBiasValue = null;
             m_ExposureTime = null;
-            m_FlashEngery = null;
+            m_FlashEnergy = null;
             m_FocalLength = null;
             m_FlashpixVersion = null;
             m_LightSource = null;
@@ -486,7 +476,6 @@ namespace TORTEZA.DalvoNix
         /// </summary>
         /// <param name="tagId"></param>
         /// <returns></returns>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private bool IsNumber(PropertyTagId tagId)
         {
             bool returnValue = false;
@@ -508,7 +497,6 @@ namespace TORTEZA.DalvoNix
         /// </summary>
         /// <param name="number"></param>
         /// <returns></returns>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private T NumToEnum<T>(int number)
         {
             // Enum.ToObject accepts numbers with no defined member, so the result may be an

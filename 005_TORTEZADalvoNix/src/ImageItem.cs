@@ -174,9 +174,6 @@ namespace TORTEZA.DalvoNix
                 this.m_Compression = objSource.Compression;
                 this.m_ExposureProgram = objSource.ExposureProgram;
                 this.m_FileSource = objSource.FileSource;
-                // m_Flash is assigned again near the end of this list. That later assignment is
-                // the value that remains after Clone returns.
-                this.m_Flash = objSource.FileSource;
                 this.m_Artist = objSource.Artist;
                 this.m_BitsPerSample = objSource.BitsPerSample;
                 this.m_Copyright = objSource.Copyright;
@@ -197,7 +194,7 @@ namespace TORTEZA.DalvoNix
                 this.m_SubSecTime = objSource.SubSecTime;
                 this.m_ExposureBiasValue = objSource.ExposureBiasValue;
                 this.m_ExposureTime = objSource.ExposureTime;
-                this.m_FlashEngery = objSource.FlashEnergy;
+                this.m_FlashEnergy = objSource.FlashEnergy;
                 this.m_FocalLength = objSource.FocalLength;
                 this.m_FlashpixVersion = objSource.FlashpixVersion;
                 this.m_LightSource = objSource.LightSource;
@@ -292,8 +289,6 @@ namespace TORTEZA.DalvoNix
                 this.m_CustomRendered = objSource.CustomRendered;
                 this.m_WhiteBalance = objSource.WhiteBalance;
                 this.m_GainControl = objSource.GainControl;
-                // This line runs after the earlier m_Flash assignment, so m_Flash ends up holding
-                // the source's own m_Flash field.
                 this.m_Flash = objSource.m_Flash;
                 this.m_Contrast = objSource.m_Contrast;
                 this.m_Saturation = objSource.Saturation;
@@ -507,7 +502,7 @@ namespace TORTEZA.DalvoNix
                                 SetSRationalPropertyValue(propertyItem, ref objImageItem);
                                 break;
                             case PropertyTagType.Undefined:
-                                SetUndefinedProperValue(propertyItem, ref objImageItem);
+                                SetUndefinedPropertyValue(propertyItem, ref objImageItem);
                                 break;
                             case PropertyTagType.Byte:
                                 // For a byte-typed tag, only id 5 is read, as GPSAltitudeRef.

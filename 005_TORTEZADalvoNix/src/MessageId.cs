@@ -13,7 +13,6 @@ namespace TORTEZA.DalvoNix
         /// <summary>
         /// Default constructor
         /// </summary>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public MessageId()
         {
         }
@@ -21,7 +20,6 @@ namespace TORTEZA.DalvoNix
         /// Copy constructor
         /// </summary>
         /// <param name="p_objFolderID"></param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public MessageId(MessageId p_objFolderID)
         {
             // A null source leaves every field at its default, including a null mailbox id.
@@ -41,7 +39,6 @@ namespace TORTEZA.DalvoNix
         /// <param name="p_strMailboxID"></param>
         /// <param name="p_strFolderID"></param>
         /// <param name="p_strFolderPath"></param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public MessageId(string p_strReaderID, string p_strMailboxID, string p_strFolderID, string p_strFolderPath)
         {
             // This overload leaves m_FolderType at whatever FolderID sets by default.
@@ -56,14 +53,13 @@ namespace TORTEZA.DalvoNix
         /// <param name="p_strMailboxID"></param>
         /// <param name="p_strFolderID"></param>
         /// <param name="p_strFolderPath"></param>
-        /// <param name="p_strFolderType"></param>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public MessageId(string p_strReaderID, string p_strMailboxID, string p_strFolderID, string p_strFolderPath, FolderType p_strFolderType)
+        /// <param name="p_FolderType"></param>
+        public MessageId(string p_strReaderID, string p_strMailboxID, string p_strFolderID, string p_strFolderPath, FolderType p_FolderType)
         {
             m_objMailboxId = new MailboxID(p_strReaderID, p_strMailboxID);
             this.m_strFolderID = p_strFolderID;
             // The enum is stored as its integer value.
-            this.m_FolderType = (int)p_strFolderType;
+            this.m_FolderType = (int)p_FolderType;
             m_strFolderPath = p_strFolderPath;
         }
         /// <summary>
@@ -71,7 +67,6 @@ namespace TORTEZA.DalvoNix
         /// </summary>
         /// <param name="p_str"></param>
         /// <returns></returns>
-        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static FolderID GetFolderObject(string p_str)
         {
             FolderID objFolderID = null;
