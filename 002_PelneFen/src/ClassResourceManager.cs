@@ -47,11 +47,11 @@ namespace PelneFen
             }
         }
 
-        public ClassResourceManager(string p_strFullyQualiFiedNameSpace, Assembly p_objExecutingAssembly)
+        public ClassResourceManager(string p_strFullyQualifiedNameSpace, Assembly p_objExecutingAssembly)
         {
             try
             {
-                p_objResourceManager = new ResourceManager(p_strFullyQualiFiedNameSpace, p_objExecutingAssembly);
+                p_objResourceManager = new ResourceManager(p_strFullyQualifiedNameSpace, p_objExecutingAssembly);
             }
             catch (Exception p_objException)
             {
