@@ -52,7 +52,7 @@ namespace TORTEZA.WriterManager
 
         public object GetWriter(String p_strDLLFullPath, string FactoryClassName, object[] p_objParams)
         {
-            m_objLogFile.Info("ReaderManager -> GetReader()");
+            m_objLogFile.Info("WriterManager -> GetWriter()");
 
             if (!File.Exists(p_strDLLFullPath))
             {
@@ -87,7 +87,7 @@ namespace TORTEZA.WriterManager
                 {
                     // The name comparison is ordinal and case-sensitive, and the first matching
                     // type that passes all checks is used.
-                    if (type.Name.ToString().Equals(FactoryClassName))
+                    if (type.Name.Equals(FactoryClassName))
                     {
                         if (!type.IsInterface && type.IsClass)
                         {
@@ -99,8 +99,7 @@ namespace TORTEZA.WriterManager
                                 {
                                     // Any exception from Process is caught inside it, so a failure
                                     // there returns null rather than trying later types.
-                                    object obj = Process(type, type.Name, "CreateInstance", p_objParams);
-                                    return obj;
+                                    return Process(type, type.Name, "CreateInstance", p_objParams);
 
                                 } //if 
 
@@ -127,12 +126,11 @@ namespace TORTEZA.WriterManager
         {
             m_objLogFile.Info("WriterManager -> Process()");
 
-            object returnType = null;
+            object returnValue = null;
             MethodInfo methodInfo = null;
             ConstructorInfo ci = null;
-            object classType = null;
+            object factory = null;
 
-            Type type = p_type;
             Type[] types;
 
             int iCount = 0;
@@ -158,13 +156,13 @@ namespace TORTEZA.WriterManager
                 #endregion
 
 
-                methodInfo = type.GetMethod(methodName, types);
+                methodInfo = p_type.GetMethod(methodName, types);
                 // The factory needs a public parameterless constructor, because the method is
                 // invoked on a fresh instance.
-                ci = type.GetConstructor(Type.EmptyTypes);
-                classType = ci.Invoke(null);
+                ci = p_type.GetConstructor(Type.EmptyTypes);
+                factory = ci.Invoke(null);
 
-                returnType = methodInfo.Invoke(classType, parameterForTheMethod);
+                returnValue = methodInfo.Invoke(factory, parameterForTheMethod);
 
             }
             catch (Exception e)
@@ -175,12 +173,11 @@ namespace TORTEZA.WriterManager
             {
                 methodInfo = null;
                 ci = null;
-                classType = null;
-                type = null;
+                factory = null;
                 types = null;
             }
 
-            return returnType;
+            return returnValue;
 
         } // function Process
         #endregion
