@@ -215,21 +215,21 @@ namespace Decryption
                     return false;
                 }
 
-                // The clear stream stays open while pgpFact reads from it below; the input stream
+                // The clear stream stays open while plainFact reads from it below; the input stream
                 // under it is closed by the caller.
-                PgpObjectFactory pgpFact = new PgpObjectFactory(pbe.GetDataStream(sKey));
+                PgpObjectFactory plainFact = new PgpObjectFactory(pbe.GetDataStream(sKey));
 
-                PgpObject message = pgpFact.NextPgpObject();
+                PgpObject message = plainFact.NextPgpObject();
                 // Compressed content is unwrapped once, and any one-pass signature list is
                 // skipped. The signature itself is not verified.
                 if (message is PgpCompressedData)
                 {
                     PgpCompressedData cData = (PgpCompressedData)message;
-                    PgpObjectFactory pFact = new PgpObjectFactory(cData.GetDataStream());
-                    message = pFact.NextPgpObject();
+                    PgpObjectFactory compressedFact = new PgpObjectFactory(cData.GetDataStream());
+                    message = compressedFact.NextPgpObject();
                     if (message is PgpOnePassSignatureList)
                     {
-                        message = pFact.NextPgpObject();
+                        message = compressedFact.NextPgpObject();
                         PgpLiteralData Lidata = null;
                         // The cast throws InvalidCastException if the next object is not literal
                         // data; that exception is not a PgpException, so it reaches the caller's
@@ -468,7 +468,7 @@ namespace Decryption
             }
             else if (p_objMail.AttachmentCount > 0)
             {
-                TORTEZA.DalvoNix.Attachment attachObj = (TORTEZA.DalvoNix.Attachment)p_objMail.Attachments[0];
+                TORTEZA.DalvoNix.Attachment attachObj = p_objMail.Attachments[0];
                 // Only the first attachment is checked, and the suffix comparison is
                 // case-sensitive.
                 return attachObj.DisplayName.EndsWith(".pgp");
@@ -485,7 +485,7 @@ namespace Decryption
                 if (p_objMail.Attachments.Count == 1)
                 {
                     // this is a case for SMIME encryption 
-                    TORTEZA.DalvoNix.Attachment objAttach = (TORTEZA.DalvoNix.Attachment)p_objMail.Attachments[0];
+                    TORTEZA.DalvoNix.Attachment objAttach = p_objMail.Attachments[0];
                     if (objAttach.DisplayName != null)
                         if (objAttach.DisplayName.Equals("smime.p7m"))
                             return true;

@@ -64,8 +64,8 @@ namespace Decryption
     }
     public class detectAlogrithmParams
     {
-        #region Member_Variabels
+        #region Member_Variables
         public GenericMessageItem object_item = null;
-        #endregion Member_Variabels
+        #endregion Member_Variables
     }
 }

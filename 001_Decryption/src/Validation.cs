@@ -11,26 +11,26 @@ namespace Decryption
         /// Accepts only bodies that start with this exact armor header and add-in version line,
         /// with CRLF line endings.
         /// </summary>
-        internal bool ValidatePGPBody(ExceptionLogger m_objLog, string p_body, DecryptReturnParam object_Return)
+        internal bool ValidatePGPBody(ExceptionLogger p_objLog, string p_body, DecryptReturnParam object_Return)
         {
-            string strBodyPrifix = "-----BEGIN PGP MESSAGE-----\r\nVersion: Encryptomatic OpenPGP Add-in for MS Outlook";
+            string strBodyPrefix = "-----BEGIN PGP MESSAGE-----\r\nVersion: Encryptomatic OpenPGP Add-in for MS Outlook";
             if (!string.IsNullOrEmpty(p_body))
-                if (p_body.StartsWith(strBodyPrifix))
+                if (p_body.StartsWith(strBodyPrefix))
                     return true;
             ArgumentNullException object_exce = new ArgumentNullException("Invalid Body");
-            m_objLog.LogError("Validation{}", "ValidatePGPBody", object_exce);
+            p_objLog.LogError("Validation{}", "ValidatePGPBody", object_exce);
             object_Return.setError(false, object_exce.Message);
             return false;
         }
         #endregion PGP_body
         #region PGP_privatkey
-        internal bool ValidatePrivateKey(ExceptionLogger m_objLog, string m_privateKeyFile, DecryptReturnParam object_Return)
+        internal bool ValidatePrivateKey(ExceptionLogger p_objLog, string p_privateKeyFile, DecryptReturnParam object_Return)
         {
-            if (!File.Exists(m_privateKeyFile))
+            if (!File.Exists(p_privateKeyFile))
             {
                 FileNotFoundException object_exce = new FileNotFoundException
-                ("Private Key File[" + m_privateKeyFile + "] not found.");
-                m_objLog.LogError("Validation{}", "ValidatePrivateKey", object_exce);
+                ("Private Key File[" + p_privateKeyFile + "] not found.");
+                p_objLog.LogError("Validation{}", "ValidatePrivateKey", object_exce);
                 object_Return.setError(false, object_exce.Message);
                 return false;
             }
