@@ -18,9 +18,9 @@ namespace TORTEZA.NSFWriter
             internal static string ObjectNull = "Object Null";
             //NSF DB Templates
             internal static string MailTemplate = "DefaultMailTemplate";
-            internal static string NSFTittle =  "Converted NSF";
-            internal static string NSFNamesTittle =  "Converted Names NSF";
-            internal static string NSFJournalTittle = "Converted Journal NSF";
+            internal static string NSFTitle =  "Converted NSF";
+            internal static string NSFNamesTitle =  "Converted Names NSF";
+            internal static string NSFJournalTitle = "Converted Journal NSF";
             internal static string ContactsTemplate = "Names";
             internal static string JournalTemplate = "JOURNAL";
         }

@@ -66,7 +66,7 @@ namespace TORTEZA.NSFWriter
 
         public NotesDatabase m_MailNotesDatabase = null;
         private NotesDatabase m_NamesNotesDatabase = null;
-        private NotesDatabase m_JornalNotesDatabase = null;
+        private NotesDatabase m_JournalNotesDatabase = null;
 
         /// <summary>
         /// Name of external class
@@ -74,7 +74,7 @@ namespace TORTEZA.NSFWriter
         public const string CLASS_NAME = "LN8_5Writer";
 
 
-        string m_DestionationPath = null;
+        string m_DestinationPath = null;
         string m_JournalNotesFileName = null;
         /// <summary>defines NSF file name</summary>
         private string m_NSFFile = null;
@@ -124,7 +124,7 @@ namespace TORTEZA.NSFWriter
                 }
 
                 m_JournalNotesFileName = p_objCreateParam.JournalFileName;
-                m_DestionationPath = p_objCreateParam.p_strPath;
+                m_DestinationPath = p_objCreateParam.p_strPath;
                 m_Size = p_objCreateParam.SizeLimit;
                 this.m_IsHTML = p_objCreateParam.IsHtml;
                 m_contactNSFCreate = p_objCreateParam.create_SepareteNsf;
@@ -134,10 +134,9 @@ namespace TORTEZA.NSFWriter
 
                 m_guid = Guid.NewGuid();
 
-                bool fFlag = false;
-                if (m_DestionationPath != null)
+                if (m_DestinationPath != null)
                 {
-                    m_NSFFile = System.IO.Path.GetFileNameWithoutExtension(m_DestionationPath);
+                    m_NSFFile = System.IO.Path.GetFileNameWithoutExtension(m_DestinationPath);
 
 
                     if (m_NSFFile.Contains("("))
@@ -153,7 +152,7 @@ namespace TORTEZA.NSFWriter
                     throw new NSFWriterException(NSFErrorCode.PathNull);
                 }
 
-                m_MailNotesDatabase = createNSF(fFlag, m_objMode);
+                m_MailNotesDatabase = createNSF(false, m_objMode);
             }
             catch (NSFWriterException Nex)
             {
@@ -195,7 +194,7 @@ namespace TORTEZA.NSFWriter
             {
                 if (p_objFolder != null)
                 {
-                    foreach (GenericMessageItem p_objMessageItem in p_objItems)
+                    foreach (GenericMessageItem objMessageItem in p_objItems)
                     {
                         objItemInfo = new ItemInfo();
                         try
@@ -205,9 +204,9 @@ namespace TORTEZA.NSFWriter
                             objItemInfo.FolderPath = strPath;
                             objItemInfo.ReaderID = p_objFolder.m_objFolderID.m_objMailboxId.m_strReaderID;
 
-                            if (p_objMessageItem != null)
+                            if (objMessageItem != null)
                             {
-                                Add(strPath, ref fIsValid, ref objItemInfo, p_objMessageItem);
+                                Add(strPath, ref fIsValid, ref objItemInfo, objMessageItem);
                             }
                         }
                         catch (NSFWriterException NSFex)
@@ -322,7 +321,7 @@ namespace TORTEZA.NSFWriter
         private void CreateOverflowNSF(Folder p_objFolder)
         {
             var method = "CreateOverflowNSF";
-            var temporaryNotesDatabase = (NotesDatabase)null;
+            NotesDatabase temporaryNotesDatabase = null;
             bool invalidDatabase = false;
             bool isFolderCreated = false;
             var folderPath = string.Empty;
@@ -485,7 +484,7 @@ namespace TORTEZA.NSFWriter
             NoteItem NotesItem = null;
             try
             {
-                string tr = "";
+                string strFolderPath = "";
                 f_Folder = f_Folder.TrimStart('\\');
                 string[] folderRaw = f_Folder.Split('\\');
                 foreach (string tempFolder in folderRaw)
@@ -493,20 +492,20 @@ namespace TORTEZA.NSFWriter
                     byte[] tempByte = System.Text.Encoding.UTF8.GetBytes(tempFolder);
                     if (tempByte.Length > 64)
                     {
-                        string floderBytes = System.Text.Encoding.UTF8.GetString(tempByte, 0, 62);
-                        tr = tr + '\\' + floderBytes;
+                        string truncatedName = System.Text.Encoding.UTF8.GetString(tempByte, 0, 62);
+                        strFolderPath = strFolderPath + '\\' + truncatedName;
                     }
                     else
-                        tr = tr + '\\' + tempFolder;
+                        strFolderPath = strFolderPath + '\\' + tempFolder;
                 }
-                tr = tr.Trim('\\');
+                strFolderPath = strFolderPath.Trim('\\');
 
-                byte[] folderPathBytes = System.Text.Encoding.UTF8.GetBytes(tr);
+                byte[] folderPathBytes = System.Text.Encoding.UTF8.GetBytes(strFolderPath);
                 if (folderPathBytes.Length > 130)
                 {
                     //Folder Name has exceeded limit and moved to Updated Folder.
-                    string updatedFolderPath = "\\UpdatedFolder\\" + tr.Substring(tr.LastIndexOf("\\") + 1);
-                    tr = updatedFolderPath;
+                    string updatedFolderPath = "\\UpdatedFolder\\" + strFolderPath.Substring(strFolderPath.LastIndexOf("\\") + 1);
+                    strFolderPath = updatedFolderPath;
                 }
 
                 switch (f_objMessageItem.m_objIPMClassType)
@@ -523,9 +522,9 @@ namespace TORTEZA.NSFWriter
                         //Scenario where mail  can be of .msg type
                         if (string.IsNullOrEmpty(MailItem.m_strEMLFilePath))
                         {
-                            if ((object)MailItem != null && !String.IsNullOrEmpty(f_Folder))
+                            if (MailItem != null && !String.IsNullOrEmpty(f_Folder))
                             {
-                                f_IsValid = writeMailToNsf(MailItem, tr);
+                                f_IsValid = writeMailToNsf(MailItem, strFolderPath);
                             }
                         }
                         //If mail is an eml files
@@ -539,8 +538,6 @@ namespace TORTEZA.NSFWriter
                                     if (string.IsNullOrEmpty(emlMessageObject.Charset))
                                         emlMessageObject.Charset = "utf-8";
 
-                                    int importanceFlag = MailItem.Importance;
-
                                     emlMessageObject.SaveEml(MailItem.m_strEMLFilePath);
                                     emlMessageObject.GetMime();
                                 }
@@ -550,7 +547,7 @@ namespace TORTEZA.NSFWriter
                                 m_objLogFile.LogError(CLASS_NAME, "Add()", e);
                             }
                             string strTempEml = MailItem.m_strEMLFilePath;
-                            f_IsValid = writeEMLtoNSF(MailItem, strTempEml, tr);
+                            f_IsValid = writeEMLtoNSF(MailItem, strTempEml, strFolderPath);
                         }
 
                         f_objItemInfo.Subject = MailItem.Subject;
@@ -561,7 +558,7 @@ namespace TORTEZA.NSFWriter
                     case IPMClassType.CALENDER:
 
                         CalItem = (AppointmentItem)f_objMessageItem;
-                        f_IsValid = writeCalsToNsf(CalItem, tr);
+                        f_IsValid = writeCalsToNsf(CalItem, strFolderPath);
                         f_objItemInfo.Subject = CalItem.Subject;
                         f_objItemInfo.Type = ItemType.CALENDER;
                         f_objItemInfo.EmlPath = CalItem.ICSPath;
@@ -570,7 +567,7 @@ namespace TORTEZA.NSFWriter
                     case IPMClassType.TASK:
 
                         TaskItem = (TaskItem)f_objMessageItem;
-                        f_IsValid = writeTaskToNsf(TaskItem, m_DestionationPath, null, tr);
+                        f_IsValid = writeTaskToNsf(TaskItem, m_DestinationPath, null, strFolderPath);
                         f_objItemInfo.Subject = TaskItem.Subject;
                         f_objItemInfo.Type = ItemType.TASK;
                         break;
@@ -581,11 +578,11 @@ namespace TORTEZA.NSFWriter
 
                         if (m_contactNSFCreate)
                         {
-                            f_IsValid = writeContactsToNsf(ContactsItem, m_DestionationPath, null, tr);
+                            f_IsValid = writeContactsToNsf(ContactsItem, m_DestinationPath, null, strFolderPath);
                         }
                         else
                         {
-                            f_IsValid = writeContactsToNsfNew(ContactsItem, m_DestionationPath, null, tr);
+                            f_IsValid = writeContactsToNsfNew(ContactsItem, m_DestinationPath, null, strFolderPath);
                         }
                         f_objItemInfo.Subject = ContactsItem.Subject;
                         f_objItemInfo.Type = ItemType.CONTACT;
@@ -597,10 +594,10 @@ namespace TORTEZA.NSFWriter
 
                         if (m_contactNSFCreate)
                         {
-                            f_IsValid = writeContactsGroupToNsfNew(ContactGroupItem, m_DestionationPath, null, tr);
+                            f_IsValid = writeContactsGroupToNsfNew(ContactGroupItem, m_DestinationPath, null, strFolderPath);
                         }
                         else
-                            f_IsValid = writeContactsGroupToNsf(ContactGroupItem, m_DestionationPath, null, tr);
+                            f_IsValid = writeContactsGroupToNsf(ContactGroupItem, m_DestinationPath, null, strFolderPath);
                         f_objItemInfo.Subject = ContactGroupItem.Subject;
                         f_objItemInfo.Type = ItemType.CONTACT_GROUP;
                         break;
@@ -608,14 +605,14 @@ namespace TORTEZA.NSFWriter
                     case IPMClassType.JOURNAL:
 
                         JournalItem = (JournalItem)f_objMessageItem;
-                        f_IsValid = writeJourToNsf(JournalItem, m_DestionationPath, null, tr);
+                        f_IsValid = writeJourToNsf(JournalItem, m_DestinationPath, null, strFolderPath);
                         f_objItemInfo.Subject = JournalItem.Subject;
                         f_objItemInfo.Type = ItemType.JOURNAL;
                         break;
 
                     case IPMClassType.NOTES:
                         NotesItem = (NoteItem)f_objMessageItem;
-                        f_IsValid = writeNotesToNsf(NotesItem, tr);
+                        f_IsValid = writeNotesToNsf(NotesItem, strFolderPath);
                         f_objItemInfo.Subject = NotesItem.Subject;
                         f_objItemInfo.Type = ItemType.NOTES;
                         break;
@@ -628,7 +625,7 @@ namespace TORTEZA.NSFWriter
                 m_objLogFile.LogError(CLASS_NAME, "Add()", e);
                 if (e.Message.Contains("Insufficient disk space"))
                 {
-                    if ((object)(eDriveFullInfo) != null)
+                    if (eDriveFullInfo != null)
                         eDriveFullInfo();
                 }
 
@@ -647,7 +644,7 @@ namespace TORTEZA.NSFWriter
             NotesDatabase TemporaryNotesDatabase = null;
             string strFolderPath = null;
             bool fIsValid = false;
-            bool L_objIsLarger = false;
+            bool fIsLarger = false;
             string strTitle = "";
 
             try
@@ -661,9 +658,9 @@ namespace TORTEZA.NSFWriter
                     {
                         if (m_Size != 0)
                         {
-                            L_objIsLarger = checkSize();
+                            fIsLarger = checkSize();
                         }
-                        TemporaryNotesDatabase = createNSF(L_objIsLarger);
+                        TemporaryNotesDatabase = createNSF(fIsLarger);
 
                         strFolderPath = replaceCharacters(strFolderPath);
                         if (!string.IsNullOrEmpty(strFolderPath))
@@ -676,8 +673,8 @@ namespace TORTEZA.NSFWriter
                                     byte[] tempByte = System.Text.Encoding.UTF8.GetBytes(eachFolder);
                                     if (tempByte.Length > 64)
                                     {
-                                        string floderBytes = System.Text.Encoding.UTF8.GetString(tempByte, 0, 62);
-                                        strTitle = strTitle + '\\' + floderBytes;
+                                        string truncatedName = System.Text.Encoding.UTF8.GetString(tempByte, 0, 62);
+                                        strTitle = strTitle + '\\' + truncatedName;
                                     }
                                     else
                                         strTitle = strTitle + '\\' + eachFolder;
@@ -781,10 +778,10 @@ namespace TORTEZA.NSFWriter
                     Marshal.ReleaseComObject(m_NamesNotesDatabase);
                     m_NamesNotesDatabase = null;
                 }
-                if (m_JornalNotesDatabase != null)
+                if (m_JournalNotesDatabase != null)
                 {
-                    Marshal.ReleaseComObject(m_JornalNotesDatabase);
-                    m_JornalNotesDatabase = null;
+                    Marshal.ReleaseComObject(m_JournalNotesDatabase);
+                    m_JournalNotesDatabase = null;
                 }
             }
             catch (Exception objException)
@@ -796,8 +793,6 @@ namespace TORTEZA.NSFWriter
 
         private bool writeEMLtoNSF(Mail p_objMail, string p_strEMLPath, string p_strFolder)
         {
-            var lf = string.Empty;
-            var lc = string.Empty;
             bool success = true;
             string folderKey = string.Empty;
             MailManipulator objMail_Manipulator = null;
@@ -919,27 +914,27 @@ namespace TORTEZA.NSFWriter
                         string strdestpath = null;
                         int count = 0;
                         m_MailNotesDatabase = null;
-                        strDestinationPath = m_DestionationPath;
-                        strdestpath = System.IO.Path.GetDirectoryName(m_DestionationPath);
+                        strDestinationPath = m_DestinationPath;
+                        strdestpath = System.IO.Path.GetDirectoryName(m_DestinationPath);
                         while (File.Exists(strDestinationPath))
                         {
                             strDestinationPath = strdestpath + "\\" + m_NSFFile + "(" + ++count + ").nsf";
                         }
-                        m_DestionationPath = strDestinationPath;
+                        m_DestinationPath = strDestinationPath;
                     }
 
                     if (m_IsDominoServer)
                     {
-                        tmpdatabase = m_LotusNotesSession.GetDatabase(m_DominoServerName, m_DestionationPath, false);
+                        tmpdatabase = m_LotusNotesSession.GetDatabase(m_DominoServerName, m_DestinationPath, false);
                         m_MailNotesDatabase = tmpdatabase;
                     }
-                    else if (!File.Exists(m_DestionationPath)) // for local nsf
+                    else if (!File.Exists(m_DestinationPath)) // for local nsf
                     {
                         strTemplateServerName = CommonMessageLiterals.MailTemplate;
                         string strtemplatename = m_LotusNotesSession.GetEnvironmentString(strTemplateServerName, true);
                         tmpdatabase = m_LotusNotesSession.GetDatabase("", strtemplatename.Trim(), false);
-                        database = tmpdatabase.CreateCopy("", m_DestionationPath, CommonMessageLiterals.Size);
-                        database.Title = CommonMessageLiterals.NSFTittle;
+                        database = tmpdatabase.CreateCopy("", m_DestinationPath, CommonMessageLiterals.Size);
+                        database.Title = CommonMessageLiterals.NSFTitle;
                         tmpdatabase = database;
                         m_MailNotesDatabase = tmpdatabase;
                     }
@@ -952,25 +947,25 @@ namespace TORTEZA.NSFWriter
                             string strDestPath = null;
                             int count = 0;
                             m_MailNotesDatabase = null;
-                            strDestinationPath = m_DestionationPath;
-                            strDestPath = System.IO.Path.GetDirectoryName(m_DestionationPath);
+                            strDestinationPath = m_DestinationPath;
+                            strDestPath = System.IO.Path.GetDirectoryName(m_DestinationPath);
                             while (File.Exists(strDestinationPath))
                             {
                                 strDestinationPath = strDestPath + "\\" + m_NSFFile + "(" + ++count + ").nsf";
                             }
-                            m_DestionationPath = strDestinationPath;
+                            m_DestinationPath = strDestinationPath;
 
                               strTemplateServerName = CommonMessageLiterals.MailTemplate;
                               string strtemplatename = m_LotusNotesSession.GetEnvironmentString(strTemplateServerName, true);
                               tmpdatabase = m_LotusNotesSession.GetDatabase("", strtemplatename.Trim(), false);
-                              database = tmpdatabase.CreateCopy("", m_DestionationPath, CommonMessageLiterals.Size);
-                              database.Title = CommonMessageLiterals.NSFTittle;
+                              database = tmpdatabase.CreateCopy("", m_DestinationPath, CommonMessageLiterals.Size);
+                              database.Title = CommonMessageLiterals.NSFTitle;
                               tmpdatabase = database;
                               m_MailNotesDatabase = tmpdatabase;
                         }
                         else
                         {
-                            tmpdatabase = m_LotusNotesSession.GetDatabase("", m_DestionationPath, false);
+                            tmpdatabase = m_LotusNotesSession.GetDatabase("", m_DestinationPath, false);
                             m_MailNotesDatabase = tmpdatabase;
                         }
                     }
@@ -985,7 +980,7 @@ namespace TORTEZA.NSFWriter
                 m_objLogFile.LogError(CLASS_NAME, "createNSF", e);
                 if (e.Message.Contains("Insufficient disk space"))
                 {
-                    if ((object)(eDriveFullInfo) != null)
+                    if (eDriveFullInfo != null)
                         eDriveFullInfo();
                 }
             }
@@ -1011,13 +1006,13 @@ namespace TORTEZA.NSFWriter
                         string strdestpath = null;
                         int count = 0;
                         m_MailNotesDatabase = null;
-                        strDestinationPath = m_DestionationPath;
-                        strdestpath = System.IO.Path.GetDirectoryName(m_DestionationPath);
+                        strDestinationPath = m_DestinationPath;
+                        strdestpath = System.IO.Path.GetDirectoryName(m_DestinationPath);
                         while (File.Exists(strDestinationPath))
                         {
                             strDestinationPath = strdestpath + "\\" + m_NSFFile + "(" + ++count + ").nsf";
                         }
-                        m_DestionationPath = strDestinationPath;
+                        m_DestinationPath = strDestinationPath;
                     }
                     if (p_NSFFileMode == Mode.write)
                     {
@@ -1025,39 +1020,39 @@ namespace TORTEZA.NSFWriter
                         string strDestPath = null;
                         int count = 0;
                         m_MailNotesDatabase = null;
-                        strDestinationPath = m_DestionationPath;
-                        strDestPath = System.IO.Path.GetDirectoryName(m_DestionationPath);
+                        strDestinationPath = m_DestinationPath;
+                        strDestPath = System.IO.Path.GetDirectoryName(m_DestinationPath);
                         while (File.Exists(strDestinationPath))
                         {
                             strDestinationPath = strDestPath + "\\" + m_NSFFile + "(" + ++count + ").nsf";
                         }
-                        m_DestionationPath = strDestinationPath;
+                        m_DestinationPath = strDestinationPath;
                         strTemplateServerName = CommonMessageLiterals.MailTemplate;
                         string strtemplatename = m_LotusNotesSession.GetEnvironmentString(strTemplateServerName, true);
                         tmpdatabase = m_LotusNotesSession.GetDatabase("", strtemplatename.Trim(), false);
 
-                        database = tmpdatabase.CreateCopy("", m_DestionationPath, CommonMessageLiterals.Size);
-                        database.Title = CommonMessageLiterals.NSFTittle;
+                        database = tmpdatabase.CreateCopy("", m_DestinationPath, CommonMessageLiterals.Size);
+                        database.Title = CommonMessageLiterals.NSFTitle;
                         tmpdatabase = database;
                     }
                     else
                     {
                         if (m_IsDominoServer)
                         {
-                            tmpdatabase = m_LotusNotesSession.GetDatabase(m_DominoServerName, m_DestionationPath, false);
+                            tmpdatabase = m_LotusNotesSession.GetDatabase(m_DominoServerName, m_DestinationPath, false);
                         }
-                        else if (!File.Exists(m_DestionationPath)) // for local nsf
+                        else if (!File.Exists(m_DestinationPath)) // for local nsf
                         {
                             strTemplateServerName = CommonMessageLiterals.MailTemplate;
                             string strtemplatename = m_LotusNotesSession.GetEnvironmentString(strTemplateServerName, true);
                             tmpdatabase = m_LotusNotesSession.GetDatabase("", strtemplatename.Trim(), false);
-                            database = tmpdatabase.CreateCopy("", m_DestionationPath, CommonMessageLiterals.Size);
-                            database.Title = CommonMessageLiterals.NSFTittle;
+                            database = tmpdatabase.CreateCopy("", m_DestinationPath, CommonMessageLiterals.Size);
+                            database.Title = CommonMessageLiterals.NSFTitle;
                             tmpdatabase = database;
                         }
                         else // local  nsf file exist .. second time onwards
                         {
-                            tmpdatabase = m_LotusNotesSession.GetDatabase("", m_DestionationPath, false);
+                            tmpdatabase = m_LotusNotesSession.GetDatabase("", m_DestinationPath, false);
                         }
                     }
                 }
@@ -1072,7 +1067,7 @@ namespace TORTEZA.NSFWriter
                 m_objLogFile.LogError(CLASS_NAME, method, e);
                 if (e.Message.Contains("Insufficient disk space"))
                 {
-                    if ((object)(eDriveFullInfo) != null)
+                    if (eDriveFullInfo != null)
                         eDriveFullInfo();
                     return null;
                 }
@@ -1081,23 +1076,17 @@ namespace TORTEZA.NSFWriter
             {
                 try
                 {
-                    var view1 = tmpdatabase.GetView("$Contacts");
-                    view1.Remove();
+                    tmpdatabase.GetView("$Contacts").Remove();
 
-                    var view2 = tmpdatabase.GetView("Tasks");
-                    view2.Remove();
+                    tmpdatabase.GetView("Tasks").Remove();
 
-                    var view3 = tmpdatabase.GetView("Calendar");
-                    view3.Remove();
+                    tmpdatabase.GetView("Calendar").Remove();
 
-                    var view4 = tmpdatabase.GetView("$Trash");
-                    view4.Remove();
+                    tmpdatabase.GetView("$Trash").Remove();
 
-                    var view5 = tmpdatabase.GetView("($Drafts)");
-                    view5.Remove();
+                    tmpdatabase.GetView("($Drafts)").Remove();
 
-                    var view6 = tmpdatabase.GetView("($All)");
-                    view6.Remove();
+                    tmpdatabase.GetView("($All)").Remove();
 
                 }
                 catch (Exception)
@@ -1117,8 +1106,8 @@ namespace TORTEZA.NSFWriter
             string strNSFFile = null;
             try
             {
-                strNamesNSF = m_DestionationPath;
-                strNSFFile = System.IO.Path.GetDirectoryName(m_DestionationPath);
+                strNamesNSF = m_DestinationPath;
+                strNSFFile = System.IO.Path.GetDirectoryName(m_DestinationPath);
                 strNamesNSF = strNSFFile + "\\" + m_NSFFile + "_Names.nsf";
 
                 if (m_LotusNotesSession != null)
@@ -1139,7 +1128,7 @@ namespace TORTEZA.NSFWriter
                         strTemplateServerName = "pernames.ntf";
                         tmpdatabase = m_LotusNotesSession.GetDatabase("", strTemplateServerName, false);
                         database = tmpdatabase.CreateCopy("", strNamesNSF, CommonMessageLiterals.Size);
-                        database.Title = CommonMessageLiterals.NSFNamesTittle;
+                        database.Title = CommonMessageLiterals.NSFNamesTitle;
 
                         tmpdatabase = database;
                     }
@@ -1175,16 +1164,16 @@ namespace TORTEZA.NSFWriter
             string strtemplatename = "";
             try
             {
-                string strJournalnsfPath = m_DestionationPath;
-                string strNSFFile = System.IO.Path.GetDirectoryName(m_DestionationPath);
+                string strJournalnsfPath = m_DestinationPath;
+                string strNSFFile = System.IO.Path.GetDirectoryName(m_DestinationPath);
                 strJournalnsfPath = strNSFFile + "\\" + m_NSFFile + "_Journal.nsf";
                 if (m_LotusNotesSession != null)
                 {
                     if (p_IsLarger == true)
                     {
                         int count = 0;
-                        strJournalnsfPath = m_DestionationPath;
-                        strNSFFile = System.IO.Path.GetDirectoryName(m_DestionationPath);
+                        strJournalnsfPath = m_DestinationPath;
+                        strNSFFile = System.IO.Path.GetDirectoryName(m_DestinationPath);
                         while (File.Exists(strJournalnsfPath))
                         {
                             strJournalnsfPath = strNSFFile + "\\" + m_NSFFile + "_Journal(" + ++count + ").nsf";
@@ -1202,7 +1191,7 @@ namespace TORTEZA.NSFWriter
                         try
                         {
                             database = tmpdatabase.CreateCopy("", strJournalnsfPath, CommonMessageLiterals.Size);
-                            database.Title = CommonMessageLiterals.NSFJournalTittle;
+                            database.Title = CommonMessageLiterals.NSFJournalTitle;
                             tmpdatabase = database;
                             string CurrentPath = Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location);
 
@@ -1214,7 +1203,7 @@ namespace TORTEZA.NSFWriter
                                 strJournalFileName = "notebook9.ntf";
                                 tmpdatabase = m_LotusNotesSession.GetDatabase("", strJournalFileName, false);
                                 database = tmpdatabase.CreateCopy("", strJournalnsfPath, CommonMessageLiterals.Size);
-                                database.Title = CommonMessageLiterals.NSFJournalTittle;
+                                database.Title = CommonMessageLiterals.NSFJournalTitle;
                                 tmpdatabase = database;
                                 string CurrentPath = Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location);
                             }
@@ -1257,20 +1246,20 @@ namespace TORTEZA.NSFWriter
             string strPath = null;
             bool fIsValid = true;
             NotesDocument MailDoc = null;
-            bool L_objIsLarger = false;
+            bool fIsLarger = false;
 
             try
             {
                 if (m_Size != 0)
                 {
-                    L_objIsLarger = checkSize();
+                    fIsLarger = checkSize();
                 }
-                if ((object)m_NamesNotesDatabase == null | L_objIsLarger == true)  //for first time
+                if (m_NamesNotesDatabase == null | fIsLarger == true)  //for first time
                 {
                     if (m_IsDominoServer)
-                        m_NamesNotesDatabase = createNSF(L_objIsLarger);
+                        m_NamesNotesDatabase = createNSF(fIsLarger);
                     else
-                        m_NamesNotesDatabase = createNameNSF(L_objIsLarger);
+                        m_NamesNotesDatabase = createNameNSF(fIsLarger);
                 }
                 if (m_NamesNotesDatabase != null)
                 {
@@ -1293,7 +1282,7 @@ namespace TORTEZA.NSFWriter
                     }
 
                     MailDoc = m_NamesNotesDatabase.CreateDocument();
-                    if ((object)MailDoc != null)
+                    if (MailDoc != null)
                         fIsValid = assigningPropertiesToContactDoc(MailDoc, p_objContacts, strFolder);
                     else
                         m_objLogFile.LogError(CLASS_NAME, "writeContactsToNsf", "Document Null");
@@ -1325,20 +1314,20 @@ namespace TORTEZA.NSFWriter
             string strPath = null;
             bool fIsValid = true;
             NotesDocument MailDoc = null;
-            bool L_objIsLarger = false;
+            bool fIsLarger = false;
 
             try
             {
                 if (m_Size != 0)
                 {
-                    L_objIsLarger = checkSize();
+                    fIsLarger = checkSize();
                 }
-                if ((object)m_MailNotesDatabase == null | L_objIsLarger == true)  //for first time
+                if (m_MailNotesDatabase == null | fIsLarger == true)  //for first time
                 {
                     if (m_IsDominoServer)
-                        m_MailNotesDatabase = createNSF(L_objIsLarger);
+                        m_MailNotesDatabase = createNSF(fIsLarger);
                     else
-                        m_MailNotesDatabase = createNSF(L_objIsLarger);
+                        m_MailNotesDatabase = createNSF(fIsLarger);
                 }
                 if (m_MailNotesDatabase != null)
                 {
@@ -1366,7 +1355,7 @@ namespace TORTEZA.NSFWriter
                     }
 
                     MailDoc = m_MailNotesDatabase.CreateDocument();
-                    if ((object)MailDoc != null)
+                    if (MailDoc != null)
                         fIsValid = assigningPropertiesToContactDoc(MailDoc, p_objContacts, strFolder);
                     else
                         m_objLogFile.LogError(CLASS_NAME, "writeContactsToNsf", "Document Null");
@@ -1399,21 +1388,21 @@ namespace TORTEZA.NSFWriter
             string strPath = null;
             bool fIsValid = true;
             NotesDocument MailDoc = null;
-            bool L_objIsLarger = false;
+            bool fIsLarger = false;
 
 
             try
             {
                 if (m_Size != 0)
                 {
-                    L_objIsLarger = checkSize();
+                    fIsLarger = checkSize();
                 }
-                if ((object)m_MailNotesDatabase == null | L_objIsLarger == true)
+                if (m_MailNotesDatabase == null | fIsLarger == true)
                 {
                     if (m_IsDominoServer)
-                        m_MailNotesDatabase = createNSF(L_objIsLarger);
+                        m_MailNotesDatabase = createNSF(fIsLarger);
                     else
-                        m_MailNotesDatabase = createNSF(L_objIsLarger);
+                        m_MailNotesDatabase = createNSF(fIsLarger);
                 }
                 if (m_MailNotesDatabase != null)
                 {
@@ -1435,7 +1424,7 @@ namespace TORTEZA.NSFWriter
                     }
 
                     MailDoc = m_MailNotesDatabase.CreateDocument();
-                    if ((object)MailDoc != null)
+                    if (MailDoc != null)
                         fIsValid = assigningPropertiesToContactGroupDocNew(MailDoc, p_objContacts, strFolder);
                     else
                         m_objLogFile.LogError(CLASS_NAME, "writeContactsGroupToNsf", "Document Null");
@@ -1469,21 +1458,21 @@ namespace TORTEZA.NSFWriter
             string strPath = null;
             bool fIsValid = true;
             NotesDocument MailDoc = null;
-            bool L_objIsLarger = false;
+            bool fIsLarger = false;
 
 
             try
             {
                 if (m_Size != 0)
                 {
-                    L_objIsLarger = checkSize();
+                    fIsLarger = checkSize();
                 }
-                if ((object)m_NamesNotesDatabase == null | L_objIsLarger == true)
+                if (m_NamesNotesDatabase == null | fIsLarger == true)
                 {
                     if (m_IsDominoServer)
-                        m_NamesNotesDatabase = createNSF(L_objIsLarger);
+                        m_NamesNotesDatabase = createNSF(fIsLarger);
                     else
-                        m_NamesNotesDatabase = createNameNSF(L_objIsLarger);
+                        m_NamesNotesDatabase = createNameNSF(fIsLarger);
                 }
                 if (m_NamesNotesDatabase != null)
                 {
@@ -1505,7 +1494,7 @@ namespace TORTEZA.NSFWriter
                     }
 
                     MailDoc = m_NamesNotesDatabase.CreateDocument();
-                    if ((object)MailDoc != null)
+                    if (MailDoc != null)
                         fIsValid = assigningPropertiesToContactGroupDoc(MailDoc, p_objContacts, strFolder);
                     else
                         m_objLogFile.LogError(CLASS_NAME, "writeContactsGroupToNsf", "Document Null");
@@ -1538,16 +1527,16 @@ namespace TORTEZA.NSFWriter
             string strPath = null;
             bool fIsValid = true;
             NotesDocument TaskDoc = null;
-            bool L_objIsLarger = false;
+            bool fIsLarger = false;
             try
             {
                 if (m_Size != 0)
                 {
-                    L_objIsLarger = checkSize();
+                    fIsLarger = checkSize();
                 }
-                if ((object)m_MailNotesDatabase == null | L_objIsLarger == true)
+                if (m_MailNotesDatabase == null | fIsLarger == true)
                 {
-                    m_MailNotesDatabase = createNSF(L_objIsLarger);
+                    m_MailNotesDatabase = createNSF(fIsLarger);
                 }
 
                 if (m_MailNotesDatabase != null)
@@ -1570,7 +1559,7 @@ namespace TORTEZA.NSFWriter
                     }
 
                     TaskDoc = m_MailNotesDatabase.CreateDocument();
-                    if ((object)TaskDoc != null)
+                    if (TaskDoc != null)
                         fIsValid = assigningPropertiesToTaskDoc(TaskDoc, obj_Task, strFolder);
                     else
                         m_objLogFile.LogError(CLASS_NAME, "writeTaskToNsf", "Document Null");
@@ -1602,17 +1591,17 @@ namespace TORTEZA.NSFWriter
             bool fIsValid = true;
             string strPath = null;
             NotesDocument MailDoc = null;
-            bool L_objIsLarger = false;
+            bool fIsLarger = false;
 
             try
             {
                 if (m_Size != 0)
                 {
-                    L_objIsLarger = checkSize();
+                    fIsLarger = checkSize();
                 }
-                if ((object)m_MailNotesDatabase == null | L_objIsLarger == true)
+                if (m_MailNotesDatabase == null | fIsLarger == true)
                 {
-                    m_MailNotesDatabase = createNSF(L_objIsLarger);
+                    m_MailNotesDatabase = createNSF(fIsLarger);
                 }
 
                 if (m_MailNotesDatabase != null)
@@ -1635,7 +1624,7 @@ namespace TORTEZA.NSFWriter
                     }
 
                     MailDoc = m_MailNotesDatabase.CreateDocument();
-                    if ((object)MailDoc != null)
+                    if (MailDoc != null)
                         fIsValid = assigningPropertiesToCalDoc(MailDoc, p_objCal, strFolder);
                     else
                         m_objLogFile.LogError(CLASS_NAME, "writeCalsToNsf", "Document Null");
@@ -1668,22 +1657,22 @@ namespace TORTEZA.NSFWriter
             string strPath = null;
             bool fIsValid = true;
             NotesDocument MailDoc = null;
-            bool L_objIsLarger = false;
+            bool fIsLarger = false;
             try
             {
                 if (m_Size != 0)
                 {
-                    L_objIsLarger = checkSize();
+                    fIsLarger = checkSize();
                 }
-                if ((object)m_JornalNotesDatabase == null | L_objIsLarger == true)
+                if (m_JournalNotesDatabase == null | fIsLarger == true)
                 {
                     if (m_IsDominoServer)
-                        m_JornalNotesDatabase = createNSF(L_objIsLarger);
+                        m_JournalNotesDatabase = createNSF(fIsLarger);
                     else
-                        m_JornalNotesDatabase = createJournalNSF(L_objIsLarger);
+                        m_JournalNotesDatabase = createJournalNSF(fIsLarger);
                 }
 
-                if (m_JornalNotesDatabase != null)
+                if (m_JournalNotesDatabase != null)
                 {
 
                     p_strFolder = p_strFolder.TrimStart('\\').TrimEnd('\\');
@@ -1701,8 +1690,8 @@ namespace TORTEZA.NSFWriter
                         return fIsValid;
                     }
 
-                    MailDoc = m_JornalNotesDatabase.CreateDocument();
-                    if ((object)MailDoc != null)
+                    MailDoc = m_JournalNotesDatabase.CreateDocument();
+                    if (MailDoc != null)
                         fIsValid = assigningPropertiesToJourDoc(MailDoc, p_objJournal, strFolder);
                     else
                         m_objLogFile.LogError(CLASS_NAME, "writeJourToNsf", "Document Null");
@@ -1736,7 +1725,7 @@ namespace TORTEZA.NSFWriter
             string strtrimText = null;
             string strFolder = "";
             NotesDocument MailDoc = null;
-            bool L_objIsLarger = false;
+            bool fIsLarger = false;
             try
             {
                 if (p_FolderPath.Contains("($All)"))
@@ -1745,11 +1734,11 @@ namespace TORTEZA.NSFWriter
                 }
                 if (m_Size != 0)
                 {
-                    L_objIsLarger = checkSize();
+                    fIsLarger = checkSize();
                 }
-                if ((object)m_MailNotesDatabase == null | L_objIsLarger == true)
+                if (m_MailNotesDatabase == null | fIsLarger == true)
                 {
-                    m_MailNotesDatabase = createNSF(L_objIsLarger);
+                    m_MailNotesDatabase = createNSF(fIsLarger);
                 }
                 if (m_MailNotesDatabase != null)
                 {
@@ -1771,7 +1760,7 @@ namespace TORTEZA.NSFWriter
 
                     MailDoc = m_MailNotesDatabase.CreateDocument();
 
-                    if ((object)MailDoc != null)
+                    if (MailDoc != null)
                         fIsValid = assigningPropertiesToMailDoc(MailDoc, p_objMail, strFolder, p_FolderPath);
                     else
                         m_objLogFile.LogError(CLASS_NAME, "writeMailToNsf", "Document Null");
@@ -1803,16 +1792,16 @@ namespace TORTEZA.NSFWriter
             string strtrimText = null;
             string strFolder = "";
             NotesDocument MailDoc = null;
-            bool L_objIsLarger = false;
+            bool fIsLarger = false;
             try
             {
                 if (m_Size != 0)
                 {
-                    L_objIsLarger = checkSize();
+                    fIsLarger = checkSize();
                 }
-                if ((object)m_MailNotesDatabase == null | L_objIsLarger == true)
+                if (m_MailNotesDatabase == null | fIsLarger == true)
                 {
-                    m_MailNotesDatabase = createNSF(L_objIsLarger);
+                    m_MailNotesDatabase = createNSF(fIsLarger);
                 }
                 if (m_MailNotesDatabase != null)
                 {
@@ -1834,7 +1823,7 @@ namespace TORTEZA.NSFWriter
 
                     MailDoc = m_MailNotesDatabase.CreateDocument();
 
-                    if ((object)MailDoc != null)
+                    if (MailDoc != null)
                         fIsValid = assigningPropertiesToNotesDoc(MailDoc, p_objNote, strFolder, p_FolderPath);
                     else
                         m_objLogFile.LogError(CLASS_NAME, "writeMailToNsf", "Document Null");
@@ -1864,9 +1853,9 @@ namespace TORTEZA.NSFWriter
             try
             {
                 long size = 0;
-                if (File.Exists(m_DestionationPath))
+                if (File.Exists(m_DestinationPath))
                 {
-                    System.IO.FileInfo f1 = new System.IO.FileInfo(m_DestionationPath);
+                    System.IO.FileInfo f1 = new System.IO.FileInfo(m_DestinationPath);
                     size = f1.Length;
                     if (!(size < m_Size))
                         return true;
@@ -1888,7 +1877,7 @@ namespace TORTEZA.NSFWriter
 
             try
             {
-                if ((object)MailDoc != null && !String.IsNullOrEmpty(p_replace))
+                if (MailDoc != null && !String.IsNullOrEmpty(p_replace))
                 {
                     MailDoc = assigningPropertiesToMail(MailDoc, CommonItemLiterals.Type, "Person");
                     MailDoc = assigningPropertiesToMail(MailDoc, CommonItemLiterals.Form, "Person");
@@ -2036,7 +2025,7 @@ namespace TORTEZA.NSFWriter
             bool ret = true;
             try
             {
-                if ((object)MailDoc != null && !String.IsNullOrEmpty(p_replace))
+                if (MailDoc != null && !String.IsNullOrEmpty(p_replace))
                 {
                     MailDoc = assigningPropertiesToMail(MailDoc, CommonItemLiterals.Type, CommonContactsLiterals.GroupForm);
                     MailDoc = assigningPropertiesToMail(MailDoc, CommonItemLiterals.Form, CommonContactsLiterals.GroupForm);
@@ -2095,7 +2084,7 @@ namespace TORTEZA.NSFWriter
             bool ret = true;
             try
             {
-                if ((object)MailDoc != null && !String.IsNullOrEmpty(p_replace))
+                if (MailDoc != null && !String.IsNullOrEmpty(p_replace))
                 {
                     MailDoc = assigningPropertiesToMail(MailDoc, CommonItemLiterals.Type, CommonContactsLiterals.GroupForm);
                     MailDoc = assigningPropertiesToMail(MailDoc, CommonItemLiterals.Form, CommonContactsLiterals.GroupForm);
@@ -2310,7 +2299,7 @@ namespace TORTEZA.NSFWriter
                 NotesRichTextItem rtf = null;
                 NotesEmbeddedObject eo = null;
 
-                if ((object)TaskDoc != null && !String.IsNullOrEmpty(p_replace))
+                if (TaskDoc != null && !String.IsNullOrEmpty(p_replace))
                 {
                     TaskDoc = assigningPropertiesToMail(TaskDoc, CommonItemLiterals.Subject, obj_Task.Subject);
                     if (!String.IsNullOrEmpty(obj_Task.Body))
@@ -2478,7 +2467,7 @@ namespace TORTEZA.NSFWriter
                 NotesRichTextItem rtf = null;
                 NotesEmbeddedObject eo = null;
 
-                if ((object)MailDoc != null && !string.IsNullOrEmpty(p_replace))
+                if (MailDoc != null && !string.IsNullOrEmpty(p_replace))
                 {
 
                     MailDoc = assigningPropertiesToMail(MailDoc, CommonItemLiterals.Subject, p_objMail.Subject);
@@ -2724,7 +2713,7 @@ namespace TORTEZA.NSFWriter
                 NotesRichTextItem rtf = null;
                 NotesEmbeddedObject eo = null;
 
-                if ((object)MailDoc != null && !string.IsNullOrEmpty(p_replace))
+                if (MailDoc != null && !string.IsNullOrEmpty(p_replace))
                 {
 
                     MailDoc = assigningPropertiesToMail(MailDoc, CommonItemLiterals.Subject, p_objMail.Subject);
@@ -2936,7 +2925,7 @@ namespace TORTEZA.NSFWriter
                     eptFileInfo.ChangedFileName = p_replace + "___" + p_objCal.Subject;
                 }
 
-                if ((object)CalDoc != null && !String.IsNullOrEmpty(p_replace))
+                if (CalDoc != null && !String.IsNullOrEmpty(p_replace))
                 {
 
                     CalDoc = assigningPropertiesToMail(CalDoc, CommonItemLiterals.Subject, p_objCal.Subject);
@@ -3097,7 +3086,7 @@ namespace TORTEZA.NSFWriter
 
                     try
                     {
-                        if ((object)eptFileInfo != null)
+                        if (eptFileInfo != null)
                             RaiseOnFileNameChanged(eptFileInfo);
                     }
                     catch (Exception) { }
@@ -3136,7 +3125,7 @@ namespace TORTEZA.NSFWriter
             bool ret = true;
             try
             {
-                if ((object)MailDoc != null && !String.IsNullOrEmpty(p_replace))
+                if (MailDoc != null && !String.IsNullOrEmpty(p_replace))
                 {
                     MailDoc = assigningPropertiesToMail(MailDoc, CommonItemLiterals.Type, CommonJournalLiterals.JournalEntry);
                     MailDoc = assigningPropertiesToMail(MailDoc, CommonItemLiterals.Form, CommonJournalLiterals.JournalEntry);
@@ -3215,7 +3204,7 @@ namespace TORTEZA.NSFWriter
                         }
                     }
                     MailDoc.Save(false, false, true);
-                    m_JornalNotesDatabase.EnableFolder(p_replace);
+                    m_JournalNotesDatabase.EnableFolder(p_replace);
                     MailDoc.PutInFolder(p_replace, true);
                 }
                 else
