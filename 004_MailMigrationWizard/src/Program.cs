@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Diagnostics;
-using System.Runtime.CompilerServices;
 using log4net;
 using log4net.Config;
 
@@ -19,7 +18,6 @@ namespace MailMigrationWizard
         /// The main entry point for the application.
         /// </summary>
         [STAThread]
-        [MethodImpl(MethodImplOptions.NoInlining)]
         static void Main(string[] args)
         {
             try
@@ -28,15 +26,15 @@ namespace MailMigrationWizard
                 // and nothing logged.
                 if (args .Length  == 2)
                 {
-                        string strArg1 = args[0]; //destination path
-                        string strArg2 = args[1]; // valid email address
+                        string strDestinationPath = args[0];
+                        string strEmailAddress = args[1];
                         
                         Application.EnableVisualStyles();
                         Application.SetCompatibleTextRenderingDefault(false);                     
 
                         // Blocks on the message loop until MainForm closes. The two arguments are
                         // passed through unvalidated.
-                        Application.Run(new MainForm(strArg1, strArg2));
+                        Application.Run(new MainForm(strDestinationPath, strEmailAddress));
                 }
 
 
@@ -53,7 +51,6 @@ namespace MailMigrationWizard
         /// Check if app is already running
         /// </summary>
         /// <returns></returns>
-         [MethodImpl(MethodImplOptions.NoInlining)]
         private static bool CheckIfAppRunning()
         {
             bool blRet = false;

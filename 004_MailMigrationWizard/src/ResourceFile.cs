@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.IO;
 
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 using PelneFen;
@@ -41,10 +40,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string COMPANY_NAME
         {
-            // NoInlining keeps each getter a separate method that the JIT never folds into its
-            // caller, so it keeps its own frame in stack traces. The same attribute is repeated on
-            // every getter below.
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 // The key string must match the resource entry name exactly. A renamed or
@@ -58,7 +53,6 @@ namespace MailMigrationWizard
 
         internal static string APP_TITLE
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 // Each read does a fresh lookup rather than returning a cached value, so a
@@ -72,7 +66,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string APP_VERSION
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 // The looked-up value is returned as it is, with no parsing or formatting as a
@@ -87,7 +80,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string NSF_FILTER
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 // Returned as it comes from the resource manager. Whatever consumes it relies on
@@ -101,7 +93,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string NSF_FILE_ALREADY_ADDED
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 // Message text only. Detecting a file that was already added happens in the
@@ -115,7 +106,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string ENTER_DOMINO_SERVR_IP
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 // The key spelling SERVR must stay as it is so that it matches the resource entry
@@ -129,7 +119,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string ENTER_PASSWORD
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 // Prompt text only. This class holds no credential values.
@@ -142,7 +131,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string ENTER_SEARCHING_TEXT
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 // Key and property name are identical here, which is the pattern most getters in
@@ -153,7 +141,6 @@ namespace MailMigrationWizard
 
         internal static string SELECT_NSF_FILE
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("SELECT_NSF_FILE", AppLanguage);
@@ -165,7 +152,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string SELECT_PST_FILE
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("SELECT_PST_FILE", AppLanguage);
@@ -177,7 +163,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string LOTUS_NOTES_INVALID_CREDENTIALS
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 // Key names are case-sensitive literals, so they must be kept in step with the
@@ -191,7 +176,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string SELECT_DOMINO_MAILBOX
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 // Message shown by callers. This getter does no selection logic of its own.
@@ -203,7 +187,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string INVALID_EMAIL_FILTER
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 // The five INVALID_*_FILTER getters each read a separate key, one per item type,
@@ -216,7 +199,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string INVALID_CALENDAR_FILTER
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("INVALID_CALENDAR_FILTER", AppLanguage);
@@ -227,7 +209,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string INVALID_TASK_FILTER
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("INVALID_TASK_FILTER", AppLanguage);
@@ -238,7 +219,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string INVALID_JOURNAL_FILTER
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("INVALID_JOURNAL_FILTER", AppLanguage);
@@ -249,7 +229,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string INVALID_CONTACT_FILTER
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("INVALID_CONTACT_FILTER", AppLanguage);
@@ -260,7 +239,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string SELECT_ATLEAST_ONE_DUPLICATE_CONTACT
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 // The key spelling ATLEAST must stay as it is so that it matches the resource
@@ -273,7 +251,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string INVALID_ADVANCE_SETTINGS
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("INVALID_ADVANCE_SETTINGS", AppLanguage);
@@ -284,7 +261,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string EXCH_ADMIN_CREDENTIAL_NOT_SUBMIT
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 // The blank line after the return has no effect. Like the rest, the getter only
@@ -299,7 +275,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string ENTER_EXCHMAILBOX_TO_NSF
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("ENTER_EXCHMAILBOX_TO_NSF", AppLanguage);
@@ -311,7 +286,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string ENTER_OFFICE365_CRED_TO_NSF
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("ENTER_OFFICE365_CRED_TO_NSF", AppLanguage);
@@ -323,7 +297,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string ENTER_OFFICE365_USERID_TO_NSF
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("ENTER_OFFICE365_USERID_TO_NSF", AppLanguage);
@@ -335,7 +308,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string SELECT_VALID_DESTINATION_PATH
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 // Validating the path is the caller's job. This getter only supplies the text of
@@ -348,7 +320,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string ENTER_SPLIT_VALUE
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 // Text only. The split value's range is checked by the caller, not here.
@@ -360,7 +331,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string SELECT_ATLEAST_ONE_OPTION
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("SELECT_ATLEAST_ONE_OPTION", AppLanguage);
@@ -371,7 +341,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string SELECT_EMAIL_CATEGORY
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("SELECT_EMAIL_CATEGORY", AppLanguage);
@@ -382,7 +351,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string SELECT_CONTACT_CATEGORY
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("SELECT_CONTACT_CATEGORY", AppLanguage);
@@ -393,7 +361,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string SELECT_CALENDAR_CATEGORY
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("SELECT_CALENDAR_CATEGORY", AppLanguage);
@@ -404,7 +371,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string SELECT_JOURNAL_CATEGORY
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("SELECT_JOURNAL_CATEGORY", AppLanguage);
@@ -415,7 +381,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string SELECT_TASK_CATEGORY
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("SELECT_TASK_CATEGORY", AppLanguage);
@@ -426,7 +391,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string DESTINATION_HAVING_LOW_DISK_SPACE
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 // The message is fixed text. Any disk-space check and its threshold are decided by
@@ -439,7 +403,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string DEMO_VERSION_LIMITATION
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 // Resource text only. Nothing in this class applies the demo limit itself.
@@ -452,7 +415,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string APP_NAME
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("APP_NAME", AppLanguage);
@@ -464,7 +426,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string MIGRATION_COMPLETED_SUCCESSFULLY
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("MIGRATION_COMPLETED_SUCCESSFULLY", AppLanguage);
@@ -478,7 +439,6 @@ namespace MailMigrationWizard
         {
             // The get accessor sits at a different indent from the others, which makes no
             // difference to how it compiles or runs.
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return ResourceStrManager.GetString("EXPORT_MORE_NSF_FILES", AppLanguage);
@@ -490,7 +450,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string UNABLE_TO_EXPORT_NSF_FILES
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("UNABLE_TO_EXPORT_NSF_FILES", AppLanguage);
@@ -502,7 +461,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string SELECT_SMTP_FORMAT
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("SELECT_SMTP_FORMAT", AppLanguage);
@@ -514,7 +472,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string ENTER_DOMAIN_NAME
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("ENTER_DOMAIN_NAME", AppLanguage);
@@ -526,7 +483,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string ENTER_VALID_DOMAIN_NAME
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("ENTER_VALID_DOMAIN_NAME", AppLanguage);
@@ -538,7 +494,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string SELECT_VALID_CSV_FILE
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("SELECT_VALID_CSV_FILE", AppLanguage);
@@ -550,7 +505,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string SELECT_FOLDER_FOR_MAPPING
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("SELECT_FOLDER_FOR_MAPPING", AppLanguage);
@@ -562,7 +516,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string ENTER_MAPPED_FOLDER
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("ENTER_MAPPED_FOLDER", AppLanguage);
@@ -574,7 +527,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string TEMP_FOLDER_NAME
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 // The folder name comes from the resource file, so changing that entry changes
@@ -588,7 +540,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string NAMES_FILE_NOT_ADDED
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 // Key names here must stay the same as in the resource entries, just as for all
@@ -602,7 +553,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string ENTER_INCLUDE_FOLDER_LIST
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("ENTER_INCLUDE_FOLDER_LIST", AppLanguage);
@@ -614,7 +564,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string CHECK_ADMIN_CREDENTIALS_AND_IP_ADD
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("CHECK_ADMIN_CREDENTIALS_AND_IP_ADD", AppLanguage);
@@ -626,7 +575,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string SELECT_EXCHANGE_VERSION
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("SELECT_EXCHANGE_VERSION", AppLanguage);
@@ -638,7 +586,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string ENTER_OFFICE365_ADMINID_PASS
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("ENTER_OFFICE365_ADMINID_PASS", AppLanguage);
@@ -650,7 +597,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string REPORT_SAVED_SUCCESSFULLY
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 return ResourceStrManager.GetString("REPORT_SAVED_SUCCESSFULLY", AppLanguage);
@@ -662,7 +608,6 @@ namespace MailMigrationWizard
         /// </summary>
         internal static string STOP_EXPORTING_PROCESS
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
              get
             {
                 // This is the last getter in the class. New messages follow the same pattern of

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Runtime.Serialization;
-using System.Runtime.CompilerServices;
 
 namespace MailMigrationWizard
 {
@@ -33,7 +32,6 @@ namespace MailMigrationWizard
         /// <summary>
         /// Default Constructor
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SerializeFirstStepUsrCntrl()
         {
             //Export Domino user
@@ -63,7 +61,6 @@ namespace MailMigrationWizard
         /// </summary>
         /// <param name="info">SerializationInfo Info</param>
         /// <param name="context">Streaming Context</param>
-         [MethodImpl(MethodImplOptions.NoInlining)]
         public void GetObjectData(SerializationInfo info, StreamingContext context)
         {
             try
@@ -84,7 +81,6 @@ namespace MailMigrationWizard
         /// </summary>
         /// <param name="info">SerializationInfo Info</param>
         /// <param name="cntxt">StreamingContext</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public SerializeFirstStepUsrCntrl (SerializationInfo info, StreamingContext cntxt)
         {
             //Export Domino user

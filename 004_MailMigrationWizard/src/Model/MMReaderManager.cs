@@ -119,10 +119,10 @@ namespace MailMigrationWizard.Model
                 objReaderXmlDoc.LoadXml(strXMLData);
                 foreach (XmlElement objNode in objReaderXmlDoc.GetElementsByTagName(MessageClass.ReaderXMLTagName))
                 {
-                    if (objNode.GetAttribute(RdrWriXMlAttributes.Name).Equals(p_ReaderName, StringComparison.OrdinalIgnoreCase))
+                    if (objNode.GetAttribute(ReaderWriterXmlAttributes.Name).Equals(p_ReaderName, StringComparison.OrdinalIgnoreCase))
                     {
-                        p_FactoryClassName = objNode.GetAttribute(RdrWriXMlAttributes.ClassName);
-                        p_DllName = objNode.GetAttribute(RdrWriXMlAttributes.Dll);
+                        p_FactoryClassName = objNode.GetAttribute(ReaderWriterXmlAttributes.ClassName);
+                        p_DllName = objNode.GetAttribute(ReaderWriterXmlAttributes.Dll);
                         break;
                     }
                 }

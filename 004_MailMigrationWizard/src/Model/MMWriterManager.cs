@@ -234,14 +234,14 @@ namespace MailMigrationWizard.Model
                             // Entries lacking a name, module or class attribute are skipped
                             // instead of yielding partial results.
                             if (objNode != null && objNode.Name.ToLower() == MessageClass.WriterXMLTagName.ToLower() &&
-                                objNode.Attributes[RdrWriXMlAttributes.Name] != null &&
-                                objNode.Attributes[RdrWriXMlAttributes.Dll] != null &&
-                                objNode.Attributes[RdrWriXMlAttributes.ClassName] != null)
+                                objNode.Attributes[ReaderWriterXmlAttributes.Name] != null &&
+                                objNode.Attributes[ReaderWriterXmlAttributes.Dll] != null &&
+                                objNode.Attributes[ReaderWriterXmlAttributes.ClassName] != null)
                             {
-                                if (objNode.Attributes[RdrWriXMlAttributes.Name].Value.ToLower() == p_WriterName.ToLower())
+                                if (objNode.Attributes[ReaderWriterXmlAttributes.Name].Value.ToLower() == p_WriterName.ToLower())
                                 {
-                                    p_FactoryClassName = objNode.Attributes[RdrWriXMlAttributes.ClassName].Value;
-                                    p_DllName = objNode.Attributes[RdrWriXMlAttributes.Dll].Value;
+                                    p_FactoryClassName = objNode.Attributes[ReaderWriterXmlAttributes.ClassName].Value;
+                                    p_DllName = objNode.Attributes[ReaderWriterXmlAttributes.Dll].Value;
                                     break;
                                 }
                             }
@@ -281,30 +281,30 @@ namespace MailMigrationWizard.Model
                         foreach (XmlNode objNode in objNodeList)
                         {
                             if (objNode != null && objNode.Name.ToLower() == MessageClass.WriterXMLTagName.ToLower() &&
-                                objNode.Attributes[RdrWriXMlAttributes.Name] != null &&
-                                objNode.Attributes[RdrWriXMlAttributes.Dll] != null &&
-                                objNode.Attributes[RdrWriXMlAttributes.ClassName] != null)
+                                objNode.Attributes[ReaderWriterXmlAttributes.Name] != null &&
+                                objNode.Attributes[ReaderWriterXmlAttributes.Dll] != null &&
+                                objNode.Attributes[ReaderWriterXmlAttributes.ClassName] != null)
                             {
                                 // An empty or null version falls back to matching on the name
                                 // alone, which behaves like the overload above.
                                 if (!string.IsNullOrEmpty(p_Version))
                                 {
                                     // An entry that has no version attribute does not match.
-                                    if (objNode.Attributes[RdrWriXMlAttributes.Name].Value.ToLower() == p_WriterName.ToLower() 
-                                        && objNode.Attributes[RdrWriXMlAttributes.Version] != null
-                                        && objNode.Attributes[RdrWriXMlAttributes.Version].Value.ToLower() == p_Version.ToLower())
+                                    if (objNode.Attributes[ReaderWriterXmlAttributes.Name].Value.ToLower() == p_WriterName.ToLower() 
+                                        && objNode.Attributes[ReaderWriterXmlAttributes.Version] != null
+                                        && objNode.Attributes[ReaderWriterXmlAttributes.Version].Value.ToLower() == p_Version.ToLower())
                                     {
-                                        p_FactoryClassName = objNode.Attributes[RdrWriXMlAttributes.ClassName].Value;
-                                        p_DllName = objNode.Attributes[RdrWriXMlAttributes.Dll].Value;
+                                        p_FactoryClassName = objNode.Attributes[ReaderWriterXmlAttributes.ClassName].Value;
+                                        p_DllName = objNode.Attributes[ReaderWriterXmlAttributes.Dll].Value;
                                         break;
                                     }
                                 }
                                 else
                                 {
-                                    if (objNode.Attributes[RdrWriXMlAttributes.Name].Value.ToLower() == p_WriterName.ToLower())
+                                    if (objNode.Attributes[ReaderWriterXmlAttributes.Name].Value.ToLower() == p_WriterName.ToLower())
                                     {
-                                        p_FactoryClassName = objNode.Attributes[RdrWriXMlAttributes.ClassName].Value;
-                                        p_DllName = objNode.Attributes[RdrWriXMlAttributes.Dll].Value;
+                                        p_FactoryClassName = objNode.Attributes[ReaderWriterXmlAttributes.ClassName].Value;
+                                        p_DllName = objNode.Attributes[ReaderWriterXmlAttributes.Dll].Value;
                                         break;
                                     }
                                 }

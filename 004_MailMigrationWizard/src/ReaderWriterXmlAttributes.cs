@@ -1,6 +1,5 @@
 using System;
 
-using System.Runtime.CompilerServices;
 
 
 namespace MailMigrationWizard
@@ -8,7 +7,7 @@ namespace MailMigrationWizard
     /// <summary>
     /// Class stores xml attribute names of readers and writers XML file.
     /// </summary>
-    internal static class RdrWriXMlAttributes
+    internal static class ReaderWriterXmlAttributes
     {
         /// <summary>
         /// Name String
