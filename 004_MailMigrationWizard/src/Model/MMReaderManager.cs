@@ -29,7 +29,7 @@ namespace MailMigrationWizard.Model
         /// p_objParams holds the CreateParam and the reader's id. True only when a reader was
         /// created; every failure is logged.
         /// </summary>
-        public bool IntializeReader(object[] p_objParams)
+        public bool InitializeReader(object[] p_objParams)
         {
             try
             {
@@ -39,7 +39,7 @@ namespace MailMigrationWizard.Model
                 m_ReaderObj = new TORTEZA.ReaderManager.ReaderManager().GetReader(strPath, strFactoryClassName, p_objParams);
                 if (m_ReaderObj == null)
                 {
-                    m_objLogFile.Error(CLASS_NAME + "->IntializeReader: no reader found for " + ReaderNames.PSTReader);
+                    m_objLogFile.Error(CLASS_NAME + "->InitializeReader: no reader found for " + ReaderNames.PSTReader);
                     return false;
                 }
                 m_ReaderObj.OnItemFound += p_obj => { if (eveItemFound != null) eveItemFound(p_obj); };
@@ -50,7 +50,7 @@ namespace MailMigrationWizard.Model
             }
             catch (Exception objExp)
             {
-                m_objLogFile.Error(CLASS_NAME + "->IntializeReader: ", objExp);
+                m_objLogFile.Error(CLASS_NAME + "->InitializeReader: ", objExp);
                 return false;
             }
         }

@@ -466,9 +466,9 @@ namespace MailMigrationWizard.Model
                     // that gets cut away. With fewer than three segments, the indexer throws and
                     // the catch below drops the folder.
                     objFolder.m_folderPath = objFolder.m_folderPath.TrimStart('\\');
-                    string[] FolSplt = objFolder.m_folderPath.Split('\\');
-                    string strRootFolder = FolSplt[0].Trim();
-                    string strLocation = FolSplt[2].Trim();
+                    string[] arrFolderNames = objFolder.m_folderPath.Split('\\');
+                    string strRootFolder = arrFolderNames[0].Trim();
+                    string strLocation = arrFolderNames[2].Trim();
                     // Recovered and orphan folders return before the dictionary and the writer see
                     // them, so their items later find no folder entry.
                     if (objFolder.m_folderPath.Contains("Recovered folder") || objFolder.m_folderPath.Contains("Orphan folder"))
@@ -477,7 +477,7 @@ namespace MailMigrationWizard.Model
                     // For "Store\x\IPMRoot\Top\Inbox", the location becomes "Top".
                     if (strLocation.ToLower().Equals("ipmroot"))
                     {
-                        strLocation = FolSplt[3].Trim();
+                        strLocation = arrFolderNames[3].Trim();
                     }
                     if (string.IsNullOrEmpty(strLocation))
                         return;
@@ -488,8 +488,7 @@ namespace MailMigrationWizard.Model
                     // is skipped.
                     if (objFolder.m_folderPath.Contains(strLocation))
                     {
-                        string strFoldToFind = strLocation;
-                        int iLocationLength = strFoldToFind.Length;
+                        int iLocationLength = strLocation.Length;
                         int iStartIndex = objFolder.m_folderPath.IndexOf(strLocation) + iLocationLength;
                         objFolder.m_folderPath = objFolder.m_folderPath.Substring(iStartIndex);
                         if (objFolder.m_folderPath == "" || objFolder.m_folderPath == null || objFolder.m_folderPath == "\\")
@@ -502,8 +501,8 @@ namespace MailMigrationWizard.Model
                         // Index 1 is the first real folder because the trimmed path still starts
                         // with a backslash, which leaves index 0 empty. The whole Deleted Items
                         // subtree is skipped, not just the top folder.
-                        string[] RemveDeltedFlder = objFolder.m_folderPath.Split('\\');
-                        if (!string.IsNullOrEmpty(RemveDeltedFlder[1]) && (RemveDeltedFlder[1].ToLower().Contains("deleted items") || RemveDeltedFlder[1].Contains("刪除的郵件")))
+                        string[] arrSubFolders = objFolder.m_folderPath.Split('\\');
+                        if (!string.IsNullOrEmpty(arrSubFolders[1]) && (arrSubFolders[1].ToLower().Contains("deleted items") || arrSubFolders[1].Contains("刪除的郵件")))
                             return;
                     }
 
@@ -514,12 +513,11 @@ namespace MailMigrationWizard.Model
                         // top-level folder. So only "\Inbox" becomes "\$Inbox", and "\Inbox\Sub"
                         // keeps its name. Replace rewrites every match in that one-segment path,
                         // which is the folder name itself.
-                        string CharShouldNotPresent = objFolder.m_folderPath;
-                        CharShouldNotPresent = CharShouldNotPresent.Replace("\\", "").Trim();
-                        string ProFolderName = CharShouldNotPresent;
+                        string strFolderName = objFolder.m_folderPath;
+                        strFolderName = strFolderName.Replace("\\", "").Trim();
                         // Each case maps a top-level folder, named in English or Chinese, to the
                         // Notes folder or view it should land in.
-                        switch (ProFolderName)
+                        switch (strFolderName)
                         {
                             case "Inbox":
                                 objFolder.m_folderPath = objFolder.m_folderPath.Replace("Inbox", "$Inbox");
@@ -653,7 +651,7 @@ namespace MailMigrationWizard.Model
             GenericMessageItem mailObj = (GenericMessageItem)p_obj;
             string strObjType = "";
 
-            Folder fdr = null;
+            Folder objFolder = null;
 
             CreateParams objCrParams = new CreateParams();
             try
@@ -668,15 +666,15 @@ namespace MailMigrationWizard.Model
                         Mail objEmail = (Mail)p_obj;
                         if (m_objFolderDictionary.ContainsKey(objEmail.m_objMail_ID.m_objFolderID.m_strFolderID))
                         {
-                            fdr = m_objFolderDictionary[objEmail.m_objMail_ID.m_objFolderID.m_strFolderID];
+                            objFolder = m_objFolderDictionary[objEmail.m_objMail_ID.m_objFolderID.m_strFolderID];
                         }
 
                         objCrParams.objGenericMsgItem = objEmail;
-                        if (fdr != null)
+                        if (objFolder != null)
                         {
                             // Mail and notes are only written when their folder is known. Other
-                            // item types go to AddItem even when fdr is still null.
-                            if (m_objWriterMgr.m_WriterObj.AddItem(fdr, objCrParams))
+                            // item types go to AddItem even when objFolder is still null.
+                            if (m_objWriterMgr.m_WriterObj.AddItem(objFolder, objCrParams))
                             {
                                 m_iMailCnt++;
                                 m_iFolderExportCount++;
@@ -696,10 +694,10 @@ namespace MailMigrationWizard.Model
                         ContactItem objConItem = (ContactItem)p_obj;
                         if (m_objFolderDictionary.ContainsKey(objConItem.Contact_ID.m_objFolderID.m_strFolderID))
                         {
-                            fdr = m_objFolderDictionary[objConItem.Contact_ID.m_objFolderID.m_strFolderID];
+                            objFolder = m_objFolderDictionary[objConItem.Contact_ID.m_objFolderID.m_strFolderID];
                         }
                         objCrParams.objGenericMsgItem = objConItem;
-                        if (m_objWriterMgr.m_WriterObj.AddItem(fdr, objCrParams))
+                        if (m_objWriterMgr.m_WriterObj.AddItem(objFolder, objCrParams))
                         {
                             m_iContactCnt++;
                             m_iFolderExportCount++;
@@ -714,11 +712,11 @@ namespace MailMigrationWizard.Model
                         AppointmentItem objCalItem = (AppointmentItem)p_obj;
                         if (m_objFolderDictionary.ContainsKey(objCalItem.Appointment_ID.m_objFolderID.m_strFolderID))
                         {
-                            fdr = m_objFolderDictionary[objCalItem.Appointment_ID.m_objFolderID.m_strFolderID];
+                            objFolder = m_objFolderDictionary[objCalItem.Appointment_ID.m_objFolderID.m_strFolderID];
                         }
 
                         objCrParams.objGenericMsgItem = objCalItem;
-                        if (m_objWriterMgr.m_WriterObj.AddItem(fdr, objCrParams))
+                        if (m_objWriterMgr.m_WriterObj.AddItem(objFolder, objCrParams))
                         {
                             m_iCalCnt++;
                             m_iFolderExportCount++;
@@ -741,11 +739,11 @@ namespace MailMigrationWizard.Model
                         AppointmentItem objAppItem = (AppointmentItem)p_obj;
                         if (m_objFolderDictionary.ContainsKey(objAppItem.Appointment_ID.m_objFolderID.m_strFolderID))
                         {
-                            fdr = m_objFolderDictionary[objAppItem.Appointment_ID.m_objFolderID.m_strFolderID];
+                            objFolder = m_objFolderDictionary[objAppItem.Appointment_ID.m_objFolderID.m_strFolderID];
                         }
 
                         objCrParams.objGenericMsgItem = objAppItem;
-                        if (m_objWriterMgr.m_WriterObj.AddItem(fdr, objCrParams))
+                        if (m_objWriterMgr.m_WriterObj.AddItem(objFolder, objCrParams))
                         {
                             m_iCalCnt++;
                             m_iFolderExportCount++;
@@ -763,11 +761,11 @@ namespace MailMigrationWizard.Model
                         TaskItem objTaskItem = (TaskItem)p_obj;
                         if (m_objFolderDictionary.ContainsKey(objTaskItem.Task_ID.m_objFolderID.m_strFolderID))
                         {
-                            fdr = m_objFolderDictionary[objTaskItem.Task_ID.m_objFolderID.m_strFolderID];
+                            objFolder = m_objFolderDictionary[objTaskItem.Task_ID.m_objFolderID.m_strFolderID];
                         }
 
                         objCrParams.objGenericMsgItem = objTaskItem;
-                        if (m_objWriterMgr.m_WriterObj.AddItem(fdr, objCrParams))
+                        if (m_objWriterMgr.m_WriterObj.AddItem(objFolder, objCrParams))
                         {
                             m_iTaskCnt++;
                             m_iFolderExportCount++;
@@ -782,11 +780,11 @@ namespace MailMigrationWizard.Model
                         JournalItem objJournalItem = (JournalItem)p_obj;
                         if (m_objFolderDictionary.ContainsKey(objJournalItem.Journal_ID.m_objFolderID.m_strFolderID))
                         {
-                            fdr = m_objFolderDictionary[objJournalItem.Journal_ID.m_objFolderID.m_strFolderID];
+                            objFolder = m_objFolderDictionary[objJournalItem.Journal_ID.m_objFolderID.m_strFolderID];
                         }
 
                         objCrParams.objGenericMsgItem = objJournalItem;
-                        if (m_objWriterMgr.m_WriterObj.AddItem(fdr, objCrParams))
+                        if (m_objWriterMgr.m_WriterObj.AddItem(objFolder, objCrParams))
                         {
                             m_iJournalCnt++;
                             m_iFolderExportCount++;
@@ -802,11 +800,11 @@ namespace MailMigrationWizard.Model
                         DistListItem objDistItem = (DistListItem)p_obj;
                         if (m_objFolderDictionary.ContainsKey(objDistItem.DistList_ID.m_objFolderID.m_strFolderID))
                         {
-                            fdr = m_objFolderDictionary[objDistItem.DistList_ID.m_objFolderID.m_strFolderID];
+                            objFolder = m_objFolderDictionary[objDistItem.DistList_ID.m_objFolderID.m_strFolderID];
                         }
 
                         objCrParams.objGenericMsgItem = objDistItem;
-                        if (m_objWriterMgr.m_WriterObj.AddItem(fdr, objCrParams))
+                        if (m_objWriterMgr.m_WriterObj.AddItem(objFolder, objCrParams))
                         {
                             // Distribution lists count toward the contact total and report under
                             // the same "FinalRepContacts" column.
@@ -823,12 +821,12 @@ namespace MailMigrationWizard.Model
                         NoteItem objNoteItem = (NoteItem)p_obj;
                         if (m_objFolderDictionary.ContainsKey(objNoteItem.Note_ID.m_objFolderID.m_strFolderID))
                         {
-                            fdr = m_objFolderDictionary[objNoteItem.Note_ID.m_objFolderID.m_strFolderID];
+                            objFolder = m_objFolderDictionary[objNoteItem.Note_ID.m_objFolderID.m_strFolderID];
                         }
                         objCrParams.objGenericMsgItem = objNoteItem;
-                        if (fdr != null)
+                        if (objFolder != null)
                         {
-                            if (m_objWriterMgr.m_WriterObj.AddItem(fdr, objCrParams))
+                            if (m_objWriterMgr.m_WriterObj.AddItem(objFolder, objCrParams))
                             {
                                 m_iStickyNoteCnt++;
                                 m_iFolderExportCount++;
@@ -954,7 +952,7 @@ namespace MailMigrationWizard.Model
         /// </summary>
         private bool InitializeReader()
         {
-            string strMethodName = "InitiazeReader";
+            string strMethodName = "InitializeReader";
             bool bSucceed = false;
             CreateParam objCreateParams = null;
             string SelectedPath = "";
@@ -994,7 +992,7 @@ namespace MailMigrationWizard.Model
                 if (!Directory.Exists(objCreateParams.m_strDestinationPath))
                     Directory.CreateDirectory(objCreateParams.m_strDestinationPath);
                 objArr[0] = objCreateParams;
-                if (!m_objReaderMgr.IntializeReader(objArr))
+                if (!m_objReaderMgr.InitializeReader(objArr))
                 {
                     return false;
                 }
@@ -1027,12 +1025,12 @@ namespace MailMigrationWizard.Model
                 if (m_TargetType == Target.NSF)
                 {
                     strPath = m_objThreadData.DestFolderPath + "\\" + Path.GetFileNameWithoutExtension(m_objThreadData.SourceFilePath);
-                    int nDuplent = 1;
+                    int nDuplicate = 1;
                     // An existing folder is never reused. "Dest\a" becomes "Dest\a(1)", then
                     // "Dest\a(2)", and so on until a free name is found.
                     while (Directory.Exists(strPath))
                     {
-                        strPath = m_objThreadData.DestFolderPath + "\\" + Path.GetFileNameWithoutExtension(m_objThreadData.SourceFilePath) + "(" + nDuplent++ + ")";
+                        strPath = m_objThreadData.DestFolderPath + "\\" + Path.GetFileNameWithoutExtension(m_objThreadData.SourceFilePath) + "(" + nDuplicate++ + ")";
                     }
 
                     // The database file takes the source name too, so "Dest\a(1)\a.nsf".
@@ -1135,8 +1133,8 @@ namespace MailMigrationWizard.Model
                 m_objCompletedEvent.Set();
 
                 long lngElapsedMs = m_objStopWatch.ElapsedMilliseconds;
-                long ExpTim = Convert.ToInt64((lngElapsedMs / 1000));
-                if (eExportCompleted != null) eExportCompleted(m_CurrentFilePath, ExpTim);
+                long lngSeconds = Convert.ToInt64((lngElapsedMs / 1000));
+                if (eExportCompleted != null) eExportCompleted(m_CurrentFilePath, lngSeconds);
             }
             catch (Exception ex)
             {
