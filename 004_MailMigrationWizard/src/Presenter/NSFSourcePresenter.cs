@@ -130,9 +130,9 @@ namespace MailMigrationWizard.Presenter
                 // do not show as zero. For example, 5,120 bytes gives 5 KB, which is 0.0049 MB,
                 // and 1,572,864 bytes gives 1.5 MB.
                 if (MBSize != 0)
-                    totalMBSize = (float)Math.Round((double)(MBSize + KBSize / 1024f), 2);
+                    totalMBSize = (float)Math.Round(MBSize + KBSize / 1024f, 2);
                 else
-                   totalMBSize = (float)Math.Round((double)(MBSize + (KBSize / 1024f)), 4);
+                   totalMBSize = (float)Math.Round(MBSize + (KBSize / 1024f), 4);
             }
             catch (Exception ex)
             {
